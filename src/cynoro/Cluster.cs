@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace cynoro
+{
+    /// <summary>
+    /// Runs every child event at once each tick, and finishes only after each one has reported
+    /// finishing.
+    /// </summary>
+    public class Cluster : ScriptedEvent
+    {
+        private List<ScriptedEvent> events;
+        private int finished_event_count;
+
+        public override void execute()
+        {
+            if (IsFinished)
+                return;
+
+            // Children keep getting execute calls after they finish. Each child's own IsFinished
+            // check makes those calls do nothing.
+            foreach(var e in events)
+            {
+                e.execute();
+            }
+        }
+
+        protected override void onStart()
+        {
+            events = new List<ScriptedEvent>();
+
+            foreach (Transform child in transform)
+            {
+                var evt = child.GetComponent<ScriptedEvent>();
+                if (evt != null)
+                {
+                    evt.onFinished += onEventFinished;
+                    events.Add(evt);
+                }
+            }
+        }
+
+        private void onEventFinished()
+        {
+            ++finished_event_count;
+
+            // If there are no children this count is never reached, so the cluster never finishes.
+            if(finished_event_count == events.Count)
+            {
+                finishEvent();
+            }
+        }
+    }
+}

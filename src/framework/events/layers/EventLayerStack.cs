@@ -1,0 +1,17 @@
+using UnityEngine;
+using framework.core.layers;
+
+#nullable enable
+namespace framework.events.layers
+{
+    /// <summary>
+    /// An ObjectLayerStack holding event layers.
+    /// </summary>
+    public class EventLayerStack : ObjectLayerStack
+    {
+        public EventLayerStack(LayerMask layers) : base(layers)
+        {
+            // left empty intentionally
+        }
+    }
+}

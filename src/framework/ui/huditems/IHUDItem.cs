@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace framework.ui.huditems
+{
+    public interface IHUDItem
+    {
+        HUDItemController Control { get; }
+    }
+}

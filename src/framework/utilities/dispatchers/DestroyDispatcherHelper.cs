@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+
+namespace framework.utilities.dispatchers
+{
+    public static class DestroyDispatcherHelper
+    {
+        
+        /// <summary>
+        /// Adds a DestroyDispatcher on first use. Subscribing the same callback twice makes it run
+        /// twice.
+        /// </summary>
+        public static void subscribeToDestroyDispatcher(GameObject obj, Action<GameObject> callback)
+        {
+            var DestroyDispatcher = obj.GetComponent<DestroyDispatcher>();
+            if (DestroyDispatcher == null)
+                DestroyDispatcher = obj.AddComponent<DestroyDispatcher>();
+
+            DestroyDispatcher.OnObjectDestroyed += callback;
+        }
+
+        /// <summary>
+        /// Expects obj to already carry a DestroyDispatcher, as added by
+        /// subscribeToDestroyDispatcher.
+        /// </summary>
+        public static void unsubscribeFromDestroyDispatcher(GameObject obj, Action<GameObject> callback)
+        {
+            var DestroyDispatcher = obj.GetComponent<DestroyDispatcher>();
+            DestroyDispatcher.OnObjectDestroyed -= callback;
+        }
+    }
+}
