@@ -1,13 +1,10 @@
-using framework.utilities.enumerables;
 using framework.utilities;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.InputSystem;
-using UnityEngine.Windows.WebCam;
 using framework.components;
 using framework.core;
-using framework.handlers;
 
 namespace cynoro {
 /// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using framework.data;
-using framework.handlers;
 using framework.core.layers;
 using framework.core;
 using UnityEngine.Tilemaps;

@@ -1,13 +1,8 @@
 using framework.core.layers.helpers;
 using framework.core.layers;
 using framework.core.settings;
-using framework.data;
 using framework.events;
-using framework.handlers.input;
 using framework.utilities.attributes;
-using framework.utilities.enumerables;
-using framework.utilities.enumerations;
-using framework.utilities.observers;
 using framework.utilities;
 using System.IO.MemoryMappedFiles;
 using TMPro;

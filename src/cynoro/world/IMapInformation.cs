@@ -7,6 +7,10 @@ namespace cynoro.world {
     /// </summary>
     public interface IMapInformation {
         ICell[] Cells { get; }
+        /// <summary>
+        /// CellBounds and Origin are in integer cell coordinates. CellWidth and CellHeight are
+        /// float sizes.
+        /// </summary>
         BoundsInt CellBounds { get; }
         float CellWidth { get; }
         float CellHeight { get; }

@@ -1,5 +1,3 @@
-using framework.data;
-using framework.handlers;
 using UnityEngine;
 using UnityEngine.Tilemaps;
 

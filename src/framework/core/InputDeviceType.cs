@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.InputSystem;
 using framework.events;
-using framework.utilities.observers;
 using framework.core.layers;
 using framework.core.layers.helpers;
 using framework.components;

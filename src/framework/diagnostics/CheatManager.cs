@@ -6,9 +6,6 @@ using framework.events;
 using framework.gameframework;
 using framework.gameframework.actors;
 using framework.gameframework.actors.camera;
-using framework.gameframework.actors.entities;
-using framework.gameframework.actors.character;
-using framework.gameframework.actors.controller;
 
 namespace framework.diagnostics
 {

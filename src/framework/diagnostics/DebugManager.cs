@@ -5,7 +5,6 @@ using framework.events;
 using framework.gameframework;
 using framework.gameframework.actors;
 using framework.gameframework.actors.camera;
-using framework.gameframework.actors.entities;
 using framework.utilities.dispatchers;
 using framework.ui.hud;
 

@@ -3,7 +3,6 @@ using framework.events;
 using framework.utilities.patterns.factories;
 using framework.gameframework.actors;
 using framework.gameframework.actors.camera;
-using framework.gameframework.actors.entities;
 using framework.ui.hud;
 
 namespace framework.diagnostics

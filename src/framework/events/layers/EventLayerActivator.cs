@@ -1,6 +1,5 @@
 using UnityEngine;
 using framework.gameframework;
-using framework.gameframework.actors.controller;
 
 #nullable enable
 namespace framework.events.layers

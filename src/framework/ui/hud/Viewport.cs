@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
-using UnityEngine.Assertions;
 using UnityEngine.SceneManagement;
 
 using framework.events;

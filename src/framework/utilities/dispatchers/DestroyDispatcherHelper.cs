@@ -10,7 +10,7 @@ namespace framework.utilities.dispatchers
         /// Adds a DestroyDispatcher on first use. Subscribing the same callback twice makes it run
         /// twice.
         /// </summary>
-        public static void subscribeToDestroyDispatcher(GameObject obj, Action<GameObject> callback)
+        public static void subscribeToDestroyDispatcher(this GameObject obj, Action<GameObject> callback)
         {
             var DestroyDispatcher = obj.GetComponent<DestroyDispatcher>();
             if (DestroyDispatcher == null)
@@ -23,7 +23,7 @@ namespace framework.utilities.dispatchers
         /// Expects obj to already carry a DestroyDispatcher, as added by
         /// subscribeToDestroyDispatcher.
         /// </summary>
-        public static void unsubscribeFromDestroyDispatcher(GameObject obj, Action<GameObject> callback)
+        public static void unsubscribeFromDestroyDispatcher(this GameObject obj, Action<GameObject> callback)
         {
             var DestroyDispatcher = obj.GetComponent<DestroyDispatcher>();
             DestroyDispatcher.OnObjectDestroyed -= callback;

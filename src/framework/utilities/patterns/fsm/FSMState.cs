@@ -1,0 +1,7 @@
+namespace framework.utilities.patterns.fsm {
+    /// <summary>
+    /// Base of the states a state machine moves between.
+    /// </summary>
+    public abstract class FSMState {
+    }
+}

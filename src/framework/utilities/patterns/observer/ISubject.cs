@@ -1,0 +1,7 @@
+namespace framework.utilities.patterns.observer {
+    /// <summary>
+    /// Marks a subject that observers are notified by.
+    /// </summary>
+    public interface ISubject {
+    }
+}

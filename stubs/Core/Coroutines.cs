@@ -1,0 +1,113 @@
+// Stand-in for Unity's coroutine scheduler: Coroutine, WaitForSeconds, WaitForEndOfFrame and the
+// MonoBehaviour calls that start and stop them.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine {
+	public sealed class Coroutine : YieldInstruction {
+		internal MonoBehaviour owner;
+		internal IEnumerator routine;
+		internal string method_name;
+		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal object waiting_for;
+		internal int yield_frame;
+		internal float resume_time;
+		internal bool done;
+	}
+
+	public class WaitForSeconds : YieldInstruction {
+		internal float seconds;
+		public WaitForSeconds(float seconds) {
+			this.seconds = seconds;
+		}
+	}
+
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+
+	public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+	internal static class Coroutines {
+		internal static readonly List<Coroutine> all = new List<Coroutine>();
+
+		internal static Coroutine start(MonoBehaviour owner, IEnumerator routine, string name) {
+			if (routine == null) return null;
+			if (!owner.gameObject.activeInHierarchy) {
+				Debug.LogError($"Coroutine couldn't be started because the the game object '{owner.name}' is inactive!");
+				return null;
+			}
+			Coroutine co = new Coroutine { owner = owner, routine = routine, method_name = name };
+			co.stack.Push(routine);
+			all.Add(co);
+			step(co);
+			return co;
+		}
+
+		private static void step(Coroutine co) {
+			while (!co.done) {
+				IEnumerator top = co.stack.Peek();
+				bool more;
+				try {
+					more = top.MoveNext();
+				}
+				catch (Exception e) {
+					Debug.LogException(e);
+					finish(co);
+					return;
+				}
+				if (co.done) return;
+				if (!more) {
+					co.stack.Pop();
+					if (co.stack.Count == 0) {
+						finish(co);
+						return;
+					}
+					continue;
+				}
+				object current = top.Current;
+				if (current is IEnumerator nested) {
+					co.stack.Push(nested);
+					continue;
+				}
+				co.waiting_for = current;
+				co.yield_frame = Time.frameCount;
+				if (current is WaitForSeconds wait) co.resume_time = Time.time + wait.seconds;
+				return;
+			}
+		}
+
+		private static void finish(Coroutine co) {
+			co.done = true;
+			all.Remove(co);
+		}
+
+		private static bool ready(Coroutine co, bool endOfFrame) {
+			object w = co.waiting_for;
+			if (endOfFrame) return w is WaitForEndOfFrame;
+			switch (w) {
+				case WaitForEndOfFrame _: return false;
+				case WaitForSeconds _: return Time.time + 1e-5f >= co.resume_time;
+				case Coroutine other: return other.done;
+				case AsyncOperation op: return op.isDone;
+				default: return Time.frameCount > co.yield_frame;
+			}
+		}
+
+		// Resumes the coroutines that were waiting when this phase began.
+		internal static void resume(bool endOfFrame) {
+			foreach (Coroutine co in all.Where(c => ready(c, endOfFrame)).ToArray()) {
+				if (co.done || !co.owner || !co.owner.gameObject.activeInHierarchy) continue;
+				step(co);
+			}
+		}
+
+		internal static void stop(Coroutine co) {
+			if (co != null) finish(co);
+		}
+
+		internal static void stopAll(MonoBehaviour owner) {
+			foreach (Coroutine co in all.Where(c => c.owner == (object) owner).ToArray()) finish(co);
+		}
+	}
+}

@@ -1,0 +1,99 @@
+// Stand-in for Unity's UnityEngine.SceneManagement (SceneManager, Scene, LoadSceneMode) and
+// AsyncOperation: scenes built by the host's registered code, loaded at the start of a frame.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.SceneManagement {
+	internal class SceneData {
+		internal readonly string name;
+		internal readonly int build_index;
+		internal readonly List<GameObject> roots = new List<GameObject>();
+		internal bool awake;
+		internal SceneData(string name, int buildIndex) {
+			this.name = name;
+			build_index = buildIndex;
+		}
+	}
+
+	public enum LoadSceneMode { Single = 0, Additive = 1 }
+
+	public struct Scene : IEquatable<Scene> {
+		internal readonly SceneData data;
+		internal Scene(SceneData data) {
+			this.data = data;
+		}
+		public string name => data?.name;
+		public int buildIndex => data?.build_index ?? -1;
+		public bool isLoaded => data != null && data.awake && Engine.loaded_scenes.Contains(data);
+		public int rootCount => data?.roots.Count ?? 0;
+		public int handle => data?.GetHashCode() ?? 0;
+		public bool IsValid() => data != null;
+		public GameObject[] GetRootGameObjects() {
+			if (!isLoaded) throw new ArgumentException("The scene is not loaded.");
+			return data.roots.Where(go => !go.is_destroyed).ToArray();
+		}
+		public bool Equals(Scene other) => data == other.data;
+		public override bool Equals(object obj) => obj is Scene s && Equals(s);
+		public override int GetHashCode() => handle;
+		public static bool operator ==(Scene a, Scene b) => a.data == b.data;
+		public static bool operator !=(Scene a, Scene b) => a.data != b.data;
+	}
+
+	public static class SceneManager {
+		public static int sceneCount => Engine.loaded_scenes.Count;
+		public static Scene GetSceneAt(int index) => new Scene(Engine.loaded_scenes[index]);
+		public static Scene GetActiveScene() => new Scene(Engine.active_scene);
+		public static bool SetActiveScene(Scene scene) {
+			if (!scene.isLoaded) {
+				Debug.LogError($"SceneManager.SetActiveScene failed; scene '{scene.name}' is not loaded and therefore cannot be set active");
+				return false;
+			}
+			Engine.active_scene = scene.data;
+			return true;
+		}
+		public static Scene GetSceneByName(string name) => new Scene(Engine.loaded_scenes.FirstOrDefault(s => s.name == name));
+		public static Scene GetSceneByBuildIndex(int buildIndex) => new Scene(Engine.loaded_scenes.FirstOrDefault(s => s.build_index == buildIndex));
+
+		public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
+		public static void LoadScene(string sceneName, LoadSceneMode mode) => Engine.pending_loads.Add((sceneName, mode, null));
+		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => LoadScene(Engine.sceneNameForIndex(sceneBuildIndex), mode);
+		public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
+		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) {
+			if (!Engine.registered_scenes.ContainsKey(sceneName)) {
+				Debug.LogError($"Scene '{sceneName}' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+				return null;
+			}
+			AsyncOperation op = new AsyncOperation();
+			Engine.pending_loads.Add((sceneName, mode, op));
+			return op;
+		}
+		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(Engine.sceneNameForIndex(sceneBuildIndex), mode);
+		public static AsyncOperation UnloadSceneAsync(string sceneName) {
+			if (!Engine.loaded_scenes.Any(s => s.name == sceneName)) {
+				Debug.LogError($"Scene to unload is invalid: {sceneName}");
+				return null;
+			}
+			AsyncOperation op = new AsyncOperation();
+			Engine.pending_unloads.Add((sceneName, op));
+			return op;
+		}
+		public static AsyncOperation UnloadSceneAsync(Scene scene) => UnloadSceneAsync(scene.name);
+	}
+}
+
+namespace UnityEngine {
+	public class YieldInstruction { }
+
+	public class AsyncOperation : YieldInstruction {
+		private bool done;
+		public bool isDone => done;
+		public float progress => done ? 1f : 0.9f;
+		public bool allowSceneActivation { get; set; } = true;
+		public event Action<AsyncOperation> completed;
+		internal void finish() {
+			done = true;
+			completed?.Invoke(this);
+		}
+	}
+}
