@@ -8,8 +8,8 @@ namespace Tests {
 	// Runs the example program as a user starts it: a separate process fed a script.
 	public static class ExampleRun {
 		// The level's opening scripted sequence, played through: after it the player stands at the
-		// opening point with PlayerControls enabled.
-		public const string OPENING = "wait 60";
+		// opening point, about (2, 0), with PlayerControls enabled.
+		public const string OPENING = "wait 60; hold d 20; wait 5";
 
 		public static string run(string script, string scene = null) {
 			var info = new ProcessStartInfo("dotnet") {
