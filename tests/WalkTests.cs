@@ -70,5 +70,16 @@ namespace Tests {
 			Assert.Single(warnings);
 			Assert.Contains("PlayerControls", warnings[0]);
 		}
+	
+		[Fact]
+		public void KeyboardPlayerIsFoundAndASchemeSwitchIsLogged() {
+			var (_, controller) = startLevel();
+			Assert.Equal(framework.core.InputDeviceType.KEYBOARD, framework.core.InputHelper.findDeviceType());
+			var logs = new List<string>();
+			Application.logMessageReceived += (text, stack, type) => logs.Add(text);
+			controller.PlayerInput.SwitchCurrentControlScheme("Keyboard&Mouse");
+			controller.PlayerInput.SwitchCurrentControlScheme("Gamepad");
+			Assert.Equal(new[] { "Controls changed! Active controls => Gamepad" }, logs);
+		}
 	}
 }
