@@ -9,7 +9,7 @@ namespace Tests {
 	public static class ExampleRun {
 		// The level's opening scripted sequence, played through: after it the player stands at the
 		// opening point, about (2, 0), with PlayerControls enabled.
-		public const string OPENING = "wait 60; hold d 20; wait 5";
+		public const string OPENING = "wait 30; press space; press space; press space; wait 60";
 
 		public static string run(string script, string scene = null) {
 			var info = new ProcessStartInfo("dotnet") {

@@ -1,9 +1,12 @@
-// Stand-in for Unity's legacy input manager (UnityEngine.Input and KeyCode, InputLegacyModule) over
-// the same key state as the Input System stand-in.
+// Stand-in for Unity's legacy input manager (UnityEngine.Input and KeyCode, InputLegacyModule) in a
+// player whose active input handling is the Input System package only (the project reads its input
+// through PlayerInput and the Input System devices): as there, every read of Input throws.
+using System;
+
 namespace UnityEngine {
 	public enum KeyCode { Space = 32 }
 
 	public static class Input {
-		public static bool GetKeyDown(KeyCode key) => InputEngine.pressedThisFrame(key.ToString().ToLowerInvariant());
+		public static bool GetKeyDown(KeyCode key) => throw new InvalidOperationException("You are trying to read Input using the UnityEngine.Input class, but you have switched active Input handling to Input System package in Player Settings.");
 	}
 }
