@@ -56,7 +56,7 @@ namespace framework.events
                     continue;
                 }
             
-                if (event_bus.processNextEventFor(evt, event_bus.EventLayerStack[i].Value))
+                if (event_bus.processNextEventFor(evt, 1 << event_bus.EventLayerStack[i].Value))
                 {
                     break;
                 }

@@ -141,14 +141,14 @@ namespace framework.core.layers {
 
 		public Layer findLayer(int layerToBeFound) {
 			Predicate<Layer> match = (Layer layer) => {
-				return (layer.Value & layerToBeFound) != 0;
+				return ((1 << layer.Value) & layerToBeFound) != 0;
 			};
 			return Array.Find(Layers, match);
 		}
 
 		public Layer[] findLayers(int layerToBeFound) {
 			Predicate<Layer> match = (Layer layer) => {
-				return (layer.Value & layerToBeFound) != 0;
+				return ((1 << layer.Value) & layerToBeFound) != 0;
 			};
 			return Array.FindAll(Layers, match);
 		}

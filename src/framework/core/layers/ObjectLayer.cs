@@ -79,7 +79,7 @@ namespace framework.core.layers
                 // Subscribes the object and all its current children, so destroying any of them
                 // routes back into unregisterObject.
                 subscribeDestroyDispatcher(obj);
-                root_nodes.Add(new ObjectNode(null, obj.transform));
+                root_nodes.Add(createNode(null, obj.transform));
                 // The tree is added before onRegister runs. On FAILED it stays in root_nodes.
                 if (!this.onRegister(obj)) {
                     return RegisterResult.FAILED;
@@ -98,7 +98,7 @@ namespace framework.core.layers
                     subscribeDestroyDispatcher(obj);
                     // The non-short-circuit & runs both addChild and onRegister even if one
                     // returns false. Either false gives FAILED.
-                    if (!(retVal & foundNode.addChild(new ObjectNode(foundNode, obj.transform)) & this.onRegister(obj))) {
+                    if (!(retVal & foundNode.addChild(createNode(foundNode, obj.transform)) & this.onRegister(obj))) {
                         return RegisterResult.FAILED;
                     }
                     else {
@@ -150,6 +150,13 @@ namespace framework.core.layers
             //If code goes here, something is wrong with the logic above
             Debug.LogWarning(string.Format("No valid node was found for given GameObject: {0}. Nothing was removed!", obj.name), obj);
             return false;
+        }
+
+        /// <summary>
+        /// Makes the node of a registered object; EventLayer makes EventHandlerNodes.
+        /// </summary>
+        protected virtual ObjectNode createNode(INode parent, Transform transform) {
+            return new ObjectNode(parent, transform);
         }
 
         /// <summary>

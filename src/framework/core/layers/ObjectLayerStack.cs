@@ -36,10 +36,17 @@ namespace framework.core.layers
                 if((layers & (1 << i)) != 0) {
                     if(LayerMask.LayerToName(i) != string.Empty) {
                         //Only add an ObjectLayer to real layers, not empty layers!
-                        pushBack(new ObjectLayer(i, root_gameObjects.ToArray()));
+                        pushBack(createLayer(i, root_gameObjects.ToArray()));
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Makes the layer for one layer index; EventLayerStack makes EventLayers.
+        /// </summary>
+        protected virtual ObjectLayer createLayer(int layer, GameObject[] gameObjects) {
+            return new ObjectLayer(layer, gameObjects);
         }
 
         /// <summary>

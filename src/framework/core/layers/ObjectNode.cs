@@ -33,8 +33,15 @@ namespace framework.core.layers
             // Children are wrapped recursively whatever their own layer, so every descendant
             // exists in the tree as soon as the root node is built.
             foreach (Transform child in transform) {
-                addChild(new ObjectNode(this, child));
+                addChild(createChild(child));
             }
+        }
+
+        /// <summary>
+        /// Wraps a child Transform in a node of this node's kind (EventHandlerNode overrides it).
+        /// </summary>
+        protected virtual ObjectNode createChild(Transform child) {
+            return new ObjectNode(this, child);
         }
 
         public override bool addChild(INode child) {

@@ -20,5 +20,10 @@ namespace framework.events.layers
         {
             dispatcher = new(transform.GetComponents<IEventHandler>());
         }
+
+        protected override ObjectNode createChild(Transform child)
+        {
+            return new EventHandlerNode(this, child);
+        }
     }
 }

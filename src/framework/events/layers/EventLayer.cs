@@ -1,5 +1,6 @@
 using UnityEngine;
 using framework.core.layers;
+using framework.core.layers.helpers;
 
 #nullable enable
 namespace framework.events.layers
@@ -12,6 +13,11 @@ namespace framework.events.layers
         public EventLayer(int layer, GameObject[] gameObjects) : base(layer, gameObjects)
         {
             // left empty intentionally
+        }
+
+        protected override ObjectNode createNode(INode parent, Transform transform)
+        {
+            return new EventHandlerNode(parent, transform);
         }
     }
 }

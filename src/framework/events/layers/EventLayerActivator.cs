@@ -12,17 +12,17 @@ namespace framework.events.layers
         public static void enableLayer(LayerMask mask)
         {
             // For example, mask 3 gives bit 1 << 3 = 8.
-            GamePlayStatics.get<EventLayerStack>().enableLayer((1 << mask));
+            GamePlayStatics.get<EventBus>().EventLayerStack.enableLayer((1 << mask));
         }
         
         public static void disableLayer(LayerMask mask)
         {
-            GamePlayStatics.get<EventLayerStack>().disableLayer((1 << mask));
+            GamePlayStatics.get<EventBus>().EventLayerStack.disableLayer((1 << mask));
         }
 
         public static bool isEnabled(LayerMask mask)
         {
-            return GamePlayStatics.get<EventLayerStack>().isEnabled(1 << mask);
+            return GamePlayStatics.get<EventBus>().EventLayerStack.isEnabled(1 << mask);
         }
     }
 }

@@ -13,5 +13,10 @@ namespace framework.events.layers
         {
             // left empty intentionally
         }
+
+        protected override ObjectLayer createLayer(int layer, GameObject[] gameObjects)
+        {
+            return new EventLayer(layer, gameObjects);
+        }
     }
 }
