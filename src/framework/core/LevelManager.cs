@@ -47,8 +47,14 @@ namespace framework.core {
 			SceneManager.LoadScene(name, mode);
 
 			if (activate) {
-				SceneManager.SetActiveScene(SceneManager.GetSceneByName(name));
+				GamePlayStatics.startCoroutine(activateLoaded(name));
 			}
+		}
+
+		// LoadScene loads the scene in the next frame, and only a loaded scene can be made active.
+		private IEnumerator activateLoaded(string name) {
+			yield return null;
+			SceneManager.SetActiveScene(SceneManager.GetSceneByName(name));
 		}
 
 		/// <summary>

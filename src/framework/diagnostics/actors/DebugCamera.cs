@@ -12,7 +12,10 @@ namespace framework.diagnostics.actors {
 	public class DebugCamera : FollowCamera<DebugPawn> {
 		protected override void Start() {
 			base.Start();
-			GamePlayStatics.get<GameModeBase>().PlayerControllerSet += onPlayerControllerSet;
+			GameModeBase game_mode = GamePlayStatics.get<GameModeBase>();
+			game_mode.PlayerControllerSet += onPlayerControllerSet;
+			// The game mode sets its player controller as it spawns, before this camera starts.
+			if (game_mode.PawnController != null) onPlayerControllerSet(game_mode.PawnController);
 		}
 
 		/// <summary>

@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using framework.components;
+using framework.components.trigger;
+using framework.math;
+using framework.utilities;
+using framework.utilities.patterns;
+using framework.utilities.patterns.observer;
+using Xunit;
+
+namespace Tests {
+	public class Solo : SingletonMonoBehaviour<Solo> { }
+
+	public class FrameworkPartsTests {
+		private class Counter : IObserver {
+			public int calls;
+			public bool notify(ISubject subject) => ++calls > 0;
+		}
+
+		[Fact]
+		public void TriggerCollectionFiltersEnterAndExitAndDropsDestroyedObjects() {
+			Play.fresh();
+			var errors = new List<string>();
+			Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Error || type == LogType.Exception) errors.Add(text); };
+			var collector = new GameObject("Collector", typeof(TriggerOverlapCollector)).GetComponent<TriggerOverlapCollector>();
+			collector.addFilter(new Filter(go => go.name != "Rejected"));
+			var events = new List<string>();
+			collector.Collection.onGameObjectAdded += (c, go) => events.Add("+" + go.name);
+			collector.Collection.onGameObjectRemoved += (c, go) => events.Add("-" + go.name);
+			GameObject walker = new GameObject("Walker", typeof(BoxCollider2D));
+			GameObject rejected = new GameObject("Rejected", typeof(BoxCollider2D));
+			EngineHost.frame();
+			Assert.Equal(new[] { walker }, collector.Collection.OverlappingObjects);
+
+			walker.transform.position = rejected.transform.position = new Vector3(5, 0, 0);
+			EngineHost.frame();
+			Assert.Equal(new[] { "+Walker", "-Walker" }, events);
+
+			walker.transform.position = Vector3.zero;
+			EngineHost.frame();
+			Object.Destroy(walker);
+			EngineHost.frame();
+			Assert.Equal(0, collector.Collection.Count);
+			EngineHost.frame();
+			Assert.Equal(new[] { "+Walker", "-Walker", "+Walker", "-Walker" }, events);
+			Assert.Empty(errors);
+		}
+
+		[Fact]
+		public void LinesIntersectOnlyWhenCrossingInsideBothSegments() {
+			var across = new Line(new Vector2(0, 0), new Vector2(4, 0));
+			LineIntersectionResult crossing = across.intersect(new Line(new Vector2(1, -1), new Vector2(1, 1)));
+			Assert.True(crossing.intersection);
+			Assert.Equal((0.25f, 0.5f), (crossing.intersection_delta_lhs, crossing.intersection_delta_rhs));
+
+			LineIntersectionResult parallel = across.intersect(new Line(new Vector2(0, 1), new Vector2(4, 1)));
+			Assert.False(parallel.intersection);
+			Assert.Equal(float.PositiveInfinity, parallel.intersection_delta_lhs);
+
+			// Touching at an endpoint does not count.
+			Assert.False(across.intersect(new Line(new Vector2(4, 0), new Vector2(4, 2))).intersection);
+		}
+
+		[Fact]
+		public void SingletonMonoBehaviourIsFoundThenNullAfterItsDestroy() {
+			Play.fresh();
+			Solo placed = new GameObject("Solo", typeof(Solo)).GetComponent<Solo>();
+			Assert.Same(placed, Solo.Instance);
+			Object.Destroy(placed.gameObject);
+			EngineHost.frame();
+			Assert.Null(Solo.Instance);
+		}
+
+		[Fact]
+		public void SubjectSkipsNullObserversAndSmallPartsKeepTheirRules() {
+			var subject = new Subject<IObserver>();
+			subject.attach(null);
+			Assert.False(subject.notify());
+			var counter = new Counter();
+			subject.attach(null);
+			subject.attach(counter);
+			Assert.True(subject.notify());
+			Assert.Equal((1, 1), (counter.calls, subject.ObserverCount));
+
+			Assert.Equal("[No Value]", new OptionalInt { Value = 3 }.ToString());
+			Assert.Equal("[No Value]", new OptionalString { UseValue = true }.ToString());
+			Assert.Equal("3", new OptionalInt { Value = 3, UseValue = true }.ToString());
+			Assert.Equal(Path.Combine("/root", "file"), PathUtilities.buildPath(new[] { "settings", "/root", "file" }));
+		}
+	}
+}
