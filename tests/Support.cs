@@ -54,6 +54,9 @@ namespace Tests {
 				}
 			}
 			typeof(framework.gameframework.GamePlayStatics).GetField("coroutine_controller", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			foreach (FieldInfo flag in typeof(framework.core.ApplicationStatus).GetFields(BindingFlags.Static | BindingFlags.NonPublic)) {
+				if (flag.FieldType == typeof(bool)) flag.SetValue(null, false);
+			}
 		}
 	}
 }

@@ -14,12 +14,12 @@ namespace Tests {
 
 		[Fact]
 		public void WalksWithTheKeysAndStopsOnRelease() {
-			string output = ExampleRun.run(ExampleRun.OPENING + "; show Player(; hold d 25; wait 5; show Player(; wait 5; show Player(; hold w 25; wait 5; show Player(");
+			string output = ExampleRun.run(ExampleRun.OPENING + "; show Player(; hold d 25; wait 5; show Player(; wait 5; show Player(; hold s 25; wait 5; show Player(");
 			var p = positions(output);
 			Assert.Equal(4, p.Count);
 			Assert.Equal(p[0].x + 2.5f, p[1].x, 1);
 			Assert.Equal(p[1], p[2]);
-			Assert.Equal(p[2].y + 2.5f, p[3].y, 1);
+			Assert.Equal(p[2].y - 2.5f, p[3].y, 1);
 			Assert.Contains("CurrentVelocity=(0.00, 0.00, 0.00)", ExampleRun.objectBlock(output, "Player(Clone)", output.LastIndexOf("> show")));
 		}
 
@@ -27,7 +27,10 @@ namespace Tests {
 			Play.fresh();
 			Example.Project.setup();
 			EngineHost.play(Example.Project.LEVEL);
-			EngineHost.frames(5);
+			EngineHost.frame();
+			// Without the level's opening, which would walk the player.
+			Object.DestroyImmediate(GameObject.Find("ScriptedEvents"));
+			EngineHost.frames(4);
 			return (Object.FindObjectOfType<Player>(), Object.FindObjectOfType<PlayerInputController>());
 		}
 
