@@ -58,8 +58,8 @@ namespace cynoro
         }
 
         /// <summary>
-        /// Interacting before the game mode is found does nothing. Each interaction adds the
-        /// success and fail handlers again, and they are never removed here.
+        /// Interacting before the game mode is found does nothing. Each interaction sets the
+        /// success and fail handlers, replacing those of any earlier interaction or lock.
         /// </summary>
         private void onPlayerInteraction(Player player)
         {
@@ -67,8 +67,8 @@ namespace cynoro
             {
                 PasswordUI passwordUI = game_mode.Viewport.getHUD<PasswordUI>();
                 passwordUI.startPasswordSubmission();
-                passwordUI.onSuccess += onSuccessfullPassword;
-                passwordUI.onFail += onFailedPassword;
+                passwordUI.onSuccess = onSuccessfullPassword;
+                passwordUI.onFail = onFailedPassword;
             }
         }
 
