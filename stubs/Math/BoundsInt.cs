@@ -14,11 +14,6 @@ namespace UnityEngine
         Vector3Int m_Position;
         Vector3Int m_Size;
 
-        public BoundsInt(int xMin, int yMin, int zMin, int sizeX, int sizeY, int sizeZ)
-        {
-            m_Position = new Vector3Int(xMin, yMin, zMin);
-            m_Size = new Vector3Int(sizeX, sizeY, sizeZ);
-        }
         public BoundsInt(Vector3Int position, Vector3Int size)
         {
             m_Position = position;
@@ -31,9 +26,6 @@ namespace UnityEngine
         /// <summary>Moves the box on x (size kept).</summary>
         public int x { get => m_Position.x; set => m_Position.x = value; }
         public int y { get => m_Position.y; set => m_Position.y = value; }
-        public int z { get => m_Position.z; set => m_Position.z = value; }
-
-        public Vector3 center => new Vector3(x + m_Size.x / 2f, y + m_Size.y / 2f, z + m_Size.z / 2f);
 
         /// <summary>The smaller of position and position + size on each axis.</summary>
         public Vector3Int min
@@ -79,42 +71,14 @@ namespace UnityEngine
             set => m_Size.z = value - m_Position.z;
         }
 
-        public void SetMinMax(Vector3Int minPosition, Vector3Int maxPosition)
-        {
-            m_Position = minPosition;
-            m_Size = maxPosition - minPosition;
-        }
-
-        /// <summary>Shrinks this box to lie within bounds.</summary>
-        public void ClampToBounds(BoundsInt bounds)
-        {
-            position = new Vector3Int(
-                Math.Max(Math.Min(bounds.xMax, position.x), bounds.xMin),
-                Math.Max(Math.Min(bounds.yMax, position.y), bounds.yMin),
-                Math.Max(Math.Min(bounds.zMax, position.z), bounds.zMin));
-            size = new Vector3Int(
-                Math.Min(bounds.xMax - position.x, size.x),
-                Math.Min(bounds.yMax - position.y, size.y),
-                Math.Min(bounds.zMax - position.z, size.z));
-        }
-
-        /// <summary>True when position is inside: min included, max excluded.</summary>
-        public bool Contains(Vector3Int position) =>
-            position.x >= xMin && position.y >= yMin && position.z >= zMin
-            && position.x < xMax && position.y < yMax && position.z < zMax;
-
         /// <summary>Every cell in the box, x fastest, then y, then z.</summary>
         public PositionEnumerator allPositionsWithin => new PositionEnumerator(min, max);
-
-        public static bool operator ==(BoundsInt lhs, BoundsInt rhs) => lhs.m_Position == rhs.m_Position && lhs.m_Size == rhs.m_Size;
-        public static bool operator !=(BoundsInt lhs, BoundsInt rhs) => !(lhs == rhs);
 
         public override bool Equals(object other) => other is BoundsInt b && Equals(b);
         public bool Equals(BoundsInt other) => m_Position.Equals(other.m_Position) && m_Size.Equals(other.m_Size);
         public override int GetHashCode() => m_Position.GetHashCode() ^ (m_Size.GetHashCode() << 2);
 
         public override string ToString() => ToString(null, null);
-        public string ToString(string format) => ToString(format, null);
         /// <summary>"Position: (0, 0, 0), Size: (1, 1, 1)".</summary>
         public string ToString(string format, IFormatProvider formatProvider)
         {

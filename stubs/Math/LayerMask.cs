@@ -25,8 +25,6 @@ namespace UnityEngine
             return names;
         }
 
-        public int value { get => m_Mask; set => m_Mask = value; }
-
         public static implicit operator int(LayerMask mask) => mask.m_Mask;
         public static implicit operator LayerMask(int intVal)
         {
@@ -40,28 +38,6 @@ namespace UnityEngine
         {
             if (layer < 0 || layer >= s_LayerNames.Length) return string.Empty;
             return s_LayerNames[layer];
-        }
-
-        /// <summary>Index of a named layer, or -1 when no layer has that name.</summary>
-        public static int NameToLayer(string layerName)
-        {
-            if (string.IsNullOrEmpty(layerName)) return -1;
-            for (int i = 0; i < s_LayerNames.Length; i++)
-                if (s_LayerNames[i] == layerName) return i;
-            return -1;
-        }
-
-        /// <summary>Mask with the bits of the named layers; unknown names are skipped.</summary>
-        public static int GetMask(params string[] layerNames)
-        {
-            if (layerNames == null) throw new ArgumentNullException(nameof(layerNames));
-            int mask = 0;
-            foreach (string name in layerNames)
-            {
-                int layer = NameToLayer(name);
-                if (layer != -1) mask |= 1 << layer;
-            }
-            return mask;
         }
     }
 }

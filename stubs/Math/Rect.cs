@@ -17,19 +17,6 @@ namespace UnityEngine
         {
             m_XMin = x; m_YMin = y; m_Width = width; m_Height = height;
         }
-        public Rect(Vector2 position, Vector2 size)
-        {
-            m_XMin = position.x; m_YMin = position.y; m_Width = size.x; m_Height = size.y;
-        }
-        public Rect(Rect source)
-        {
-            m_XMin = source.m_XMin; m_YMin = source.m_YMin; m_Width = source.m_Width; m_Height = source.m_Height;
-        }
-
-        public static Rect zero => new Rect(0f, 0f, 0f, 0f);
-
-        public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) =>
-            new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
 
         public void Set(float x, float y, float width, float height)
         {
@@ -56,16 +43,6 @@ namespace UnityEngine
         {
             get => new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f);
             set { m_XMin = value.x - m_Width / 2f; m_YMin = value.y - m_Height / 2f; }
-        }
-        public Vector2 min
-        {
-            get => new Vector2(xMin, yMin);
-            set { xMin = value.x; yMin = value.y; }
-        }
-        public Vector2 max
-        {
-            get => new Vector2(xMax, yMax);
-            set { xMax = value.x; yMax = value.y; }
         }
 
         /// <summary>Setting xMin keeps xMax (the width changes).</summary>
@@ -94,39 +71,6 @@ namespace UnityEngine
         /// <summary>True when point lies inside: min edges included, max edges excluded.</summary>
         public bool Contains(Vector2 point) =>
             point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        public bool Contains(Vector3 point) =>
-            point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        public bool Contains(Vector3 point, bool allowInverse)
-        {
-            if (!allowInverse) return Contains(point);
-            bool xAxis = (width < 0f && point.x <= xMin && point.x > xMax) || (width >= 0f && point.x >= xMin && point.x < xMax);
-            bool yAxis = (height < 0f && point.y <= yMin && point.y > yMax) || (height >= 0f && point.y >= yMin && point.y < yMax);
-            return xAxis && yAxis;
-        }
-
-        public bool Overlaps(Rect other) =>
-            other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-        public bool Overlaps(Rect other, bool allowInverse)
-        {
-            Rect self = this;
-            if (allowInverse)
-            {
-                self = OrderMinMax(self);
-                other = OrderMinMax(other);
-            }
-            return self.Overlaps(other);
-        }
-
-        static Rect OrderMinMax(Rect rect)
-        {
-            if (rect.xMin > rect.xMax) { float t = rect.xMin; rect.xMin = rect.xMax; rect.xMax = t; }
-            if (rect.yMin > rect.yMax) { float t = rect.yMin; rect.yMin = rect.yMax; rect.yMax = t; }
-            return rect;
-        }
-
-        public static bool operator ==(Rect lhs, Rect rhs) =>
-            lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height;
-        public static bool operator !=(Rect lhs, Rect rhs) => !(lhs == rhs);
 
         public override bool Equals(object other) => other is Rect r && Equals(r);
         public bool Equals(Rect other) =>
@@ -135,7 +79,6 @@ namespace UnityEngine
             x.GetHashCode() ^ (width.GetHashCode() << 2) ^ (y.GetHashCode() >> 2) ^ (height.GetHashCode() >> 1);
 
         public override string ToString() => ToString(null, null);
-        public string ToString(string format) => ToString(format, null);
         /// <summary>"(x:0.00, y:0.00, width:1.00, height:1.00)" by default.</summary>
         public string ToString(string format, IFormatProvider formatProvider)
         {
