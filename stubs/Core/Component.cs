@@ -11,16 +11,11 @@ namespace UnityEngine {
 		public GameObject gameObject => game_object;
 		public Transform transform => game_object?.transform;
 		public override string name { get => game_object != null ? game_object.name : base.name; set { if (game_object != null) game_object.name = value; else base.name = value; } }
-		public string tag { get => game_object.tag; set => game_object.tag = value; }
-		public bool CompareTag(string tag) => game_object.CompareTag(tag);
 
 		public T GetComponent<T>() => game_object.GetComponent<T>();
 		public Component GetComponent(Type type) => game_object.GetComponent(type);
-		public bool TryGetComponent<T>(out T component) => game_object.TryGetComponent(out component);
 		public T[] GetComponents<T>() => game_object.GetComponents<T>();
-		public void GetComponents<T>(List<T> results) => game_object.GetComponents(results);
 		public T GetComponentInChildren<T>() => game_object.GetComponentInChildren<T>();
-		public T GetComponentInChildren<T>(bool includeInactive) => game_object.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>() => game_object.GetComponentsInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => game_object.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => game_object.GetComponentInParent<T>();
@@ -50,8 +45,6 @@ namespace UnityEngine {
 		internal readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
-		public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
-		public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
 		public Vector3 lossyScale => parent_transform == null ? m_LocalScale : Vector3.Scale(parent_transform.lossyScale, m_LocalScale);
 
 		public Vector3 position {
@@ -62,8 +55,6 @@ namespace UnityEngine {
 			get => parent_transform == null ? m_LocalRotation : parent_transform.rotation * m_LocalRotation;
 			set => m_LocalRotation = parent_transform == null ? value : Quaternion.Inverse(parent_transform.rotation) * value;
 		}
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => m_LocalRotation.eulerAngles; set => m_LocalRotation = Quaternion.Euler(value); }
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 		public Vector3 InverseTransformPoint(Vector3 p) {
@@ -71,8 +62,6 @@ namespace UnityEngine {
 			Vector3 s = lossyScale;
 			return new Vector3(s.x != 0 ? local.x / s.x : 0, s.y != 0 ? local.y / s.y : 0, s.z != 0 ? local.z / s.z : 0);
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Matrix4x4 localToWorldMatrix => Matrix4x4.TRS(position, rotation, lossyScale);
 
 		public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
 		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
@@ -82,9 +71,6 @@ namespace UnityEngine {
 			this.position = position;
 			this.rotation = rotation;
 		}
-		public void Translate(Vector3 translation) => position += translation;
-		public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
-		public void LookAt(Transform target) => LookAt(target.position);
 		public void LookAt(Vector3 worldPosition) {
 			Vector3 dir = worldPosition - position;
 			if (dir != Vector3.zero) rotation = Quaternion.LookRotation(dir, Vector3.up);
@@ -93,7 +79,6 @@ namespace UnityEngine {
 		public Transform parent { get => parent_transform; set => SetParent(value, true); }
 		public Transform root => parent_transform == null ? this : parent_transform.root;
 		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
 		public IEnumerator<Transform> GetEnumerator() => new List<Transform>(children).GetEnumerator();
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 		public bool IsChildOf(Transform other) {
@@ -143,6 +128,5 @@ namespace UnityEngine {
 		[SerializeField] private Vector2 m_SizeDelta = new Vector2(100, 100);
 		public Vector2 pivot { get => m_Pivot; set => m_Pivot = value; }
 		public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
-		public Rect rect => new Rect(-m_SizeDelta.x * m_Pivot.x, -m_SizeDelta.y * m_Pivot.y, m_SizeDelta.x, m_SizeDelta.y);
 	}
 }

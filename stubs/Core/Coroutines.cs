@@ -26,8 +26,6 @@ namespace UnityEngine {
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
 	internal static class Coroutines {
 		internal static readonly List<Coroutine> all = new List<Coroutine>();
 

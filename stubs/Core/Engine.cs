@@ -268,8 +268,6 @@ namespace UnityEngine {
 			if (active_scene == scene) active_scene = loaded_scenes.FirstOrDefault();
 		}
 
-		internal static string sceneNameForIndex(int index) => registered_scenes.FirstOrDefault(r => r.Value.index == index).Key;
-
 		private static void runSceneOperations() {
 			foreach (var load in pending_loads.ToArray()) {
 				if (load.op != null && !load.op.allowSceneActivation) continue;

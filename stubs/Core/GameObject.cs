@@ -29,13 +29,11 @@ namespace UnityEngine {
 		}
 
 		public Transform transform => (Transform) components[0];
-		public GameObject gameObject => this;
 		public string tag { get => m_Tag; set => m_Tag = value; }
 		public int layer { get => m_Layer; set => m_Layer = value; }
 		public bool activeSelf => m_IsActive;
 		public bool activeInHierarchy => m_IsActive && !is_destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public Scene scene => new Scene(transform.root.gameObject.scene_data);
-		public bool CompareTag(string tag) => m_Tag == tag;
 
 		// Whether the object takes part in play: in a loaded scene, not an asset, not being built.
 		internal bool IsLive => !is_destroyed && !is_asset && transform.root.gameObject.scene_data is SceneData d && d.awake;
@@ -81,16 +79,7 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() => (T) (object) GetComponent(typeof(T));
 		public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.is_destroyed && type.IsInstanceOfType(c));
-		public bool TryGetComponent<T>(out T component) {
-			component = GetComponent<T>();
-			return component != null;
-		}
 		public T[] GetComponents<T>() => components.Where(c => !c.is_destroyed).OfType<T>().ToArray();
-		public Component[] GetComponents(Type type) => components.Where(c => !c.is_destroyed && type.IsInstanceOfType(c)).ToArray();
-		public void GetComponents<T>(List<T> results) {
-			results.Clear();
-			results.AddRange(GetComponents<T>());
-		}
 
 		// Self first, then children depth first.
 		internal IEnumerable<GameObject> hierarchy(bool includeInactive) {
@@ -113,6 +102,5 @@ namespace UnityEngine {
 		}
 
 		public static GameObject Find(string name) => Engine.liveObjects().FirstOrDefault(go => go.activeInHierarchy && go.name == name);
-		public static GameObject FindWithTag(string tag) => Engine.liveObjects().FirstOrDefault(go => go.activeInHierarchy && go.tag == tag);
 	}
 }

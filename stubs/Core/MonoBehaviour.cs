@@ -23,8 +23,6 @@ namespace UnityEngine {
 			foreach (Coroutine co in Coroutines.all.Where(c => c.owner == this && c.method_name == methodName).ToArray()) Coroutines.stop(co);
 		}
 		public void StopAllCoroutines() => Coroutines.stopAll(this);
-
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public class ScriptableObject : Object {

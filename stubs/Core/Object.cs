@@ -48,18 +48,13 @@ namespace UnityEngine {
 
 		public static T Instantiate<T>(T original) where T : Object => (T) Cloner.instantiate(original, null, null, null, false);
 		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T) Cloner.instantiate(original, parent, null, null, false);
-		public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object => (T) Cloner.instantiate(original, parent, null, null, instantiateInWorldSpace);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T) Cloner.instantiate(original, null, position, rotation, false);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T) Cloner.instantiate(original, parent, position, rotation, false);
-		public static Object Instantiate(Object original) => Cloner.instantiate(original, null, null, null, false);
 
 		public static T FindObjectOfType<T>() => FindObjectOfType<T>(false);
 		public static T FindObjectOfType<T>(bool includeInactive) => findAll(typeof(T), includeInactive).OfType<T>().FirstOrDefault();
 		public static Object FindObjectOfType(Type type) => findAll(type, false).FirstOrDefault();
-		public static Object FindObjectOfType(Type type, bool includeInactive) => findAll(type, includeInactive).FirstOrDefault();
 		public static T[] FindObjectsOfType<T>() => FindObjectsOfType<T>(false);
 		public static T[] FindObjectsOfType<T>(bool includeInactive) => findAll(typeof(T), includeInactive).OfType<T>().ToArray();
-		public static Object[] FindObjectsOfType(Type type) => findAll(type, false).ToArray();
 
 		private static IEnumerable<Object> findAll(Type type, bool includeInactive) {
 			foreach (GameObject go in Engine.liveObjects()) {
@@ -71,6 +66,4 @@ namespace UnityEngine {
 			}
 		}
 	}
-
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
 }

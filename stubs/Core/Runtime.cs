@@ -12,9 +12,6 @@ namespace UnityEngine {
 		public static float fixedDeltaTime { get; set; } = STEP;
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float fixedTime => time;
-		public static float realtimeSinceStartup => unscaledTime;
-		public static float timeSinceLevelLoad => time;
 		public static int frameCount => frame_count;
 		internal static void advance() {
 			time += deltaTime;
@@ -39,17 +36,10 @@ namespace UnityEngine {
 			Application.log(text, type);
 		}
 		public static void Log(object message) => write(LogType.Log, message?.ToString() ?? "Null");
-		public static void Log(object message, Object context) => Log(message);
-		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
 		public static void LogWarning(object message) => write(LogType.Warning, message?.ToString() ?? "Null");
 		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => write(LogType.Error, message?.ToString() ?? "Null");
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception exception) => write(LogType.Exception, $"{exception.GetType().FullName}: {exception.Message}\n{exception.StackTrace}");
-		public static void LogException(Exception exception, Object context) => LogException(exception);
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
 	public static class Application {
@@ -63,8 +53,6 @@ namespace UnityEngine {
 		public static event Action<string> deepLinkActivated;
 		public static event Action onBeforeRender;
 		public static bool isPlaying => Engine.playing;
-		public static bool isEditor => true;
-		public static string productName => "cynoro";
 
 		public static void Quit() => Quit(0);
 		public static void Quit(int exitCode) {
@@ -94,9 +82,5 @@ namespace UnityEngine {
 	public static class Resources {
 		public static T Load<T>(string path) where T : Object => Load(path) as T;
 		public static Object Load(string path) => Engine.resources.TryGetValue(path.Replace('\\', '/'), out Object asset) && asset ? asset : null;
-		public static Object Load(string path, Type type) {
-			Object asset = Load(path);
-			return asset != null && type.IsInstanceOfType(asset) ? asset : null;
-		}
 	}
 }

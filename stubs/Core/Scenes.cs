@@ -24,9 +24,7 @@ namespace UnityEngine.SceneManagement {
 			this.data = data;
 		}
 		public string name => data?.name;
-		public int buildIndex => data?.build_index ?? -1;
 		public bool isLoaded => data != null && data.awake && Engine.loaded_scenes.Contains(data);
-		public int rootCount => data?.roots.Count ?? 0;
 		public int handle => data?.GetHashCode() ?? 0;
 		public bool IsValid() => data != null;
 		public GameObject[] GetRootGameObjects() {
@@ -36,8 +34,6 @@ namespace UnityEngine.SceneManagement {
 		public bool Equals(Scene other) => data == other.data;
 		public override bool Equals(object obj) => obj is Scene s && Equals(s);
 		public override int GetHashCode() => handle;
-		public static bool operator ==(Scene a, Scene b) => a.data == b.data;
-		public static bool operator !=(Scene a, Scene b) => a.data != b.data;
 	}
 
 	public static class SceneManager {
@@ -53,12 +49,8 @@ namespace UnityEngine.SceneManagement {
 			return true;
 		}
 		public static Scene GetSceneByName(string name) => new Scene(Engine.loaded_scenes.FirstOrDefault(s => s.name == name));
-		public static Scene GetSceneByBuildIndex(int buildIndex) => new Scene(Engine.loaded_scenes.FirstOrDefault(s => s.build_index == buildIndex));
 
-		public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
 		public static void LoadScene(string sceneName, LoadSceneMode mode) => Engine.pending_loads.Add((sceneName, mode, null));
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => LoadScene(Engine.sceneNameForIndex(sceneBuildIndex), mode);
-		public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) {
 			if (!Engine.registered_scenes.ContainsKey(sceneName)) {
 				Debug.LogError($"Scene '{sceneName}' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
@@ -68,7 +60,6 @@ namespace UnityEngine.SceneManagement {
 			Engine.pending_loads.Add((sceneName, mode, op));
 			return op;
 		}
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(Engine.sceneNameForIndex(sceneBuildIndex), mode);
 		public static AsyncOperation UnloadSceneAsync(string sceneName) {
 			if (!Engine.loaded_scenes.Any(s => s.name == sceneName)) {
 				Debug.LogError($"Scene to unload is invalid: {sceneName}");
@@ -78,7 +69,6 @@ namespace UnityEngine.SceneManagement {
 			Engine.pending_unloads.Add((sceneName, op));
 			return op;
 		}
-		public static AsyncOperation UnloadSceneAsync(Scene scene) => UnloadSceneAsync(scene.name);
 	}
 }
 
@@ -88,7 +78,6 @@ namespace UnityEngine {
 	public class AsyncOperation : YieldInstruction {
 		private bool done;
 		public bool isDone => done;
-		public float progress => done ? 1f : 0.9f;
 		public bool allowSceneActivation { get; set; } = true;
 		public event Action<AsyncOperation> completed;
 		internal void finish() {

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Events (core module): UnityEvent and UnityEvent<T0> with runtime
+// Stand-in for Unity's UnityEngine.Events (core module): UnityEvent<T0> with runtime
 // listeners and serialized (persistent) calls of a target Object's method, which Instantiate copies
 // and points at the copy like any other reference.
 using System;
@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 
 namespace UnityEngine.Events {
-	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 
 	[Serializable]
@@ -22,8 +21,6 @@ namespace UnityEngine.Events {
 		// Runtime listeners are not serialized: a copy starts without them, as in Unity.
 		private protected readonly List<Delegate> listeners = new List<Delegate>();
 		private protected abstract Type[] argumentTypes { get; }
-
-		public void RemoveAllListeners() => listeners.Clear();
 
 		// The target's method taking the event's argument, else one without parameters (Unity's
 		// EventDefined and Void modes), private ones and base classes' included.
@@ -58,21 +55,9 @@ namespace UnityEngine.Events {
 	}
 
 	[Serializable]
-	public class UnityEvent : UnityEventBase {
-		private protected override Type[] argumentTypes => Type.EmptyTypes;
-		public void AddListener(UnityAction call) => listeners.Add(call);
-		public void RemoveListener(UnityAction call) => listeners.Remove(call);
-		public void Invoke() {
-			invokePersistent(null);
-			foreach (UnityAction call in listeners.ToArray()) call();
-		}
-	}
-
-	[Serializable]
 	public class UnityEvent<T0> : UnityEventBase {
 		private protected override Type[] argumentTypes => new[] { typeof(T0) };
 		public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-		public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
 		public void Invoke(T0 arg0) {
 			invokePersistent(new object[] { arg0 });
 			foreach (UnityAction<T0> call in listeners.ToArray()) call(arg0);

@@ -35,10 +35,6 @@ namespace UnityEngine.InputSystem {
 			return found;
 		}
 
-		public void Enable() {
-			foreach (InputActionMap map in m_ActionMaps) map.Enable();
-		}
-
 		public void Disable() {
 			foreach (InputActionMap map in m_ActionMaps) map.Disable();
 		}
@@ -72,12 +68,6 @@ namespace UnityEngine.InputSystem {
 			m_Actions.Add(action);
 			if (binding != null) action.AddBinding(binding);
 			return action;
-		}
-
-		public InputAction FindAction(string nameOrId, bool throwIfNotFound = false) {
-			InputAction found = m_Actions.FirstOrDefault(a => string.Equals(a.name, nameOrId, StringComparison.OrdinalIgnoreCase) || a.id.ToString() == nameOrId);
-			if (found == null && throwIfNotFound) throw new ArgumentException($"No action '{nameOrId}' in '{this}'", nameof(nameOrId));
-			return found;
 		}
 
 		public void Enable() {
@@ -154,9 +144,7 @@ namespace UnityEngine.InputSystem {
 
 			public InputAction action { get; }
 			public InputActionPhase phase { get; }
-			public bool started => phase == InputActionPhase.Started;
 			public bool performed => phase == InputActionPhase.Performed;
-			public bool canceled => phase == InputActionPhase.Canceled;
 			public TValue ReadValue<TValue>() where TValue : struct => read<TValue>(action, value);
 		}
 
@@ -191,8 +179,6 @@ namespace UnityEngine.InputSystem {
 			m_Bindings.Add(binding);
 			return new CompositeSyntax(binding);
 		}
-
-		public TValue ReadValue<TValue>() where TValue : struct => read<TValue>(this, value);
 
 		internal static TValue read<TValue>(InputAction action, object value) where TValue : struct {
 			if (value == null) return default;

@@ -50,7 +50,6 @@ namespace UnityEngine.InputSystem.Controls {
 		internal ButtonControl(string key) {
 			this.key = key;
 		}
-		public bool isPressed => InputEngine.down.Contains(key);
 		public bool wasPressedThisFrame => InputEngine.pressedThisFrame(key);
 	}
 }

@@ -19,7 +19,6 @@ namespace UnityEngine.InputSystem {
 			}
 
 			public string actionId => m_ActionId;
-			public string actionName => m_ActionName;
 		}
 
 		[Serializable] public class ControlsChangedEvent : UnityEvent<PlayerInput> { }

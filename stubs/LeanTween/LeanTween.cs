@@ -15,7 +15,6 @@ public class LTDescr {
 	internal LeanTweenType ease = LeanTweenType.linear;
 
 	public int uniqueId => unique_id;
-	public int id => unique_id;
 	public LTDescr setOnComplete(Action onComplete) { on_complete = onComplete; return this; }
 	public LTDescr setEase(LeanTweenType easeType) { ease = easeType; return this; }
 

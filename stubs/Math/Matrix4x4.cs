@@ -56,21 +56,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Translation, then rotation, then scale applied to a point: M * p = pos + q * (s * p).</summary>
-        public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
-        {
-            Vector3 right = q * new Vector3(s.x, 0f, 0f);
-            Vector3 up = q * new Vector3(0f, s.y, 0f);
-            Vector3 fwd = q * new Vector3(0f, 0f, s.z);
-            Matrix4x4 m = new Matrix4x4();
-            m.m00 = right.x; m.m10 = right.y; m.m20 = right.z;
-            m.m01 = up.x; m.m11 = up.y; m.m21 = up.z;
-            m.m02 = fwd.x; m.m12 = fwd.y; m.m22 = fwd.z;
-            m.m03 = pos.x; m.m13 = pos.y; m.m23 = pos.z;
-            m.m33 = 1f;
-            return m;
-        }
-
         /// <summary>Transforms a point by the affine part (rotation, scale, translation).</summary>
         public Vector3 MultiplyPoint3x4(Vector3 point) => new Vector3(
             m00 * point.x + m01 * point.y + m02 * point.z + m03,

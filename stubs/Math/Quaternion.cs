@@ -21,36 +21,12 @@ namespace UnityEngine
 
         public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
-        /// <summary>Euler angles in degrees, each in [0, 360).</summary>
-        public Vector3 eulerAngles
-        {
-            get => ToEulerDegrees(this);
-            set => this = Euler(value);
-        }
-
         public static Quaternion Normalize(Quaternion q)
         {
             float mag = (float)Math.Sqrt(Dot(q, q));
             if (mag < Mathf.Epsilon) return identity;
             return new Quaternion(q.x / mag, q.y / mag, q.z / mag, q.w / mag);
         }
-
-        /// <summary>Rotation of z degrees about Z, then x about X, then y about Y.</summary>
-        public static Quaternion Euler(float x, float y, float z)
-        {
-            double hx = x * Mathf.Deg2Rad * 0.5, hy = y * Mathf.Deg2Rad * 0.5, hz = z * Mathf.Deg2Rad * 0.5;
-            double cx = Math.Cos(hx), sx = Math.Sin(hx);
-            double cy = Math.Cos(hy), sy = Math.Sin(hy);
-            double cz = Math.Cos(hz), sz = Math.Sin(hz);
-            // Equals AngleAxis(y, up) * AngleAxis(x, right) * AngleAxis(z, forward).
-            return new Quaternion(
-                (float)(sx * cy * cz + cx * sy * sz),
-                (float)(cx * sy * cz - sx * cy * sz),
-                (float)(cx * cy * sz - sx * sy * cz),
-                (float)(cx * cy * cz + sx * sy * sz));
-        }
-
-        public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 
         /// <summary>Rotation of angle degrees about axis; identity for a zero axis.</summary>
         public static Quaternion AngleAxis(float angle, Vector3 axis)
@@ -168,44 +144,6 @@ namespace UnityEngine
                 qw = (m10 - m01) / s; qx = (m02 + m20) / s; qy = (m12 + m21) / s; qz = 0.25 * s;
             }
             return Normalize(new Quaternion((float)qx, (float)qy, (float)qz, (float)qw));
-        }
-
-        static Vector3 ToEulerDegrees(Quaternion q)
-        {
-            q = Normalize(q);
-            double x = q.x, y = q.y, z = q.z, w = q.w;
-            // Rotation matrix entries needed for R = Ry * Rx * Rz.
-            double m12 = 2.0 * (y * z - w * x);
-            double m02 = 2.0 * (x * z + w * y);
-            double m22 = 1.0 - 2.0 * (x * x + y * y);
-            double m10 = 2.0 * (x * y + w * z);
-            double m11 = 1.0 - 2.0 * (x * x + z * z);
-            double sinX = -m12;
-            double cosX = Math.Sqrt(m10 * m10 + m11 * m11);
-            double ex = Math.Atan2(sinX, cosX), ey, ez;
-            if (cosX > 1e-4)
-            {
-                ey = Math.Atan2(m02, m22);
-                ez = Math.Atan2(m10, m11);
-            }
-            else
-            {
-                // Gimbal lock (x = +-90): Y and Z turn about the same axis; put it all in Y.
-                double m00 = 1.0 - 2.0 * (y * y + z * z);
-                double m20 = 2.0 * (x * z - w * y);
-                ey = Math.Atan2(-m20, m00);
-                ez = 0.0;
-            }
-            return new Vector3(WrapDegrees(ex), WrapDegrees(ey), WrapDegrees(ez));
-        }
-
-        static float WrapDegrees(double radians)
-        {
-            double deg = radians * (180.0 / Math.PI);
-            deg %= 360.0;
-            if (deg < 0.0) deg += 360.0;
-            float f = (float)deg + 0f; // + 0 turns -0 into 0
-            return f >= 360f ? 0f : f;
         }
     }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine {
 		[SerializeField] private Vector2 m_Offset;
 
 		public bool isTrigger { get => m_IsTrigger; set => m_IsTrigger = value; }
-		public Vector2 offset { get => m_Offset; set => m_Offset = value; }
 		internal virtual Vector2 shapeSize => Vector2.zero;
 
 		// The world box around the shape's four corners (moved by the transform), flat at its z.

@@ -24,7 +24,6 @@ namespace UnityEngine {
 	public class AnimatorControllerParameter {
 		public string name { get; set; }
 		public AnimatorControllerParameterType type { get; set; }
-		public bool defaultBool { get; set; }
 	}
 
 	public class AnimationClip : Object {

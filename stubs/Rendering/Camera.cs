@@ -1,5 +1,5 @@
 // Stand-in for Unity's Camera, Texture, Texture2D, RenderTexture and Gizmos: nothing is drawn; a
-// camera maps world points to screen pixels and back, textures keep their sizes.
+// camera maps world points to screen pixels, textures keep their sizes.
 using System;
 
 namespace UnityEngine {
@@ -15,7 +15,6 @@ namespace UnityEngine {
 		public bool orthographic { get => m_Orthographic; set => m_Orthographic = value; }
 		// Half the view height in world units.
 		public float orthographicSize { get => m_OrthographicSize; set => m_OrthographicSize = value; }
-		public float fieldOfView { get => m_FieldOfView; set => m_FieldOfView = value; }
 		public RenderTexture targetTexture { get => m_TargetTexture; set => m_TargetTexture = value; }
 		public float aspect { get => aspect_set > 0f ? aspect_set : pixelRect.width / pixelRect.height; set => aspect_set = value; }
 
@@ -36,13 +35,6 @@ namespace UnityEngine {
 			Rect r = pixelRect;
 			float h = halfHeight(p.z), w = h * aspect;
 			return new Vector3(r.center.x + p.x / w * r.width / 2f, r.center.y + p.y / h * r.height / 2f, p.z);
-		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 position) {
-			Rect r = pixelRect;
-			float h = halfHeight(position.z), w = h * aspect;
-			Vector3 p = new Vector3((position.x - r.center.x) / (r.width / 2f) * w, (position.y - r.center.y) / (r.height / 2f) * h, position.z);
-			return transform.position + transform.rotation * p;
 		}
 
 		public void Render() { }

@@ -2,9 +2,7 @@
 namespace UnityEngine.Experimental.Rendering.Universal {
 	public sealed class Light2D : Behaviour {
 		[SerializeField] private float m_Intensity = 1f;
-		[SerializeField] private Color m_Color = Color.white;
 		public float intensity { get => m_Intensity; set => m_Intensity = value; }
-		public Color color { get => m_Color; set => m_Color = value; }
 	}
 
 	public class ShadowCaster2D : Behaviour {

@@ -3,34 +3,23 @@ namespace UnityEngine {
 	public sealed class Sprite : Object {
 		[SerializeField] private Texture2D m_Texture;
 		[SerializeField] private Rect m_Rect;
-		[SerializeField] private Vector2 m_Pivot;
+		[SerializeField] private Vector2 m_Pivot; // in pixels from the rect's corner, as Unity's
 		[SerializeField] private float m_PixelsPerUnit;
 		private Sprite() { }
-
-		public Texture2D texture => m_Texture;
-		public Rect rect => m_Rect;
-		public Vector2 pivot => m_Pivot; // in pixels from the rect's corner, as Unity's
-		public float pixelsPerUnit => m_PixelsPerUnit;
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f) =>
 			new Sprite { m_Texture = texture, m_Rect = rect, m_Pivot = Vector2.Scale(pivot, rect.size), m_PixelsPerUnit = pixelsPerUnit };
 	}
 
-	public class Renderer : Component {
-		[SerializeField] private bool m_Enabled = true;
-		public bool enabled { get => m_Enabled; set => m_Enabled = value; }
-	}
+	public class Renderer : Component { }
 
 	public class SpriteRenderer : Renderer {
 		[SerializeField] private Sprite m_Sprite;
-		[SerializeField] private Color m_Color = Color.white;
 		public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
-		public Color color { get => m_Color; set => m_Color = value; }
 	}
 
 	public class Material : Object {
 		internal Material() { }
-		public Material(Material source) => name = source.name;
 	}
 
 	public static partial class EngineHost {

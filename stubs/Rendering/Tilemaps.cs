@@ -37,10 +37,8 @@ namespace UnityEngine.Tilemaps {
 			}
 		}
 		public Vector3Int origin => cellBounds.position;
-		public Vector3Int size => cellBounds.size;
 
 		public TileBase GetTile(Vector3Int position) => cells.TryGetValue(position, out int i) ? m_Tiles[i] : null;
-		public bool HasTile(Vector3Int position) => GetTile(position) != null;
 
 		// A null tile clears the cell.
 		public void SetTile(Vector3Int position, TileBase tile) {

@@ -65,9 +65,5 @@ namespace UnityEngine.UI {
 		}
 	}
 
-	public class LayoutElement : UIBehaviour {
-		[SerializeField] private float m_PreferredWidth = -1, m_PreferredHeight = -1;
-		public float preferredWidth { get => m_PreferredWidth; set => m_PreferredWidth = value; }
-		public float preferredHeight { get => m_PreferredHeight; set => m_PreferredHeight = value; }
-	}
+	public class LayoutElement : UIBehaviour { }
 }
