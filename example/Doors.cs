@@ -83,6 +83,7 @@ namespace Example {
 			return go;
 		}
 
+		// The interaction popup above an interactable, shown while the player is in range.
 		private static Transform popup(GameObject go) {
 			GameObject popup = child(go, "InteractionPopup", Vector3.up, typeof(SpriteRenderer));
 			popup.GetComponent<SpriteRenderer>().sprite = sprite("InteractionPopup");

@@ -62,9 +62,7 @@ namespace Example {
 			GameObject go = place(name, position, typeof(SpriteRenderer), typeof(T));
 			go.GetComponent<SpriteRenderer>().sprite = sprite(name);
 			box(go, Vector2.one, true);
-			GameObject popup = child(go, "InteractionPopup", Vector3.up, typeof(SpriteRenderer));
-			popup.GetComponent<SpriteRenderer>().sprite = sprite("InteractionPopup");
-			set(go.GetComponent<T>(), "InteractionPopup", popup.transform);
+			set(go.GetComponent<T>(), "InteractionPopup", popup(go));
 			return go.GetComponent<T>();
 		}
 
