@@ -70,9 +70,10 @@ namespace Tests {
 			EngineHost.frames(50);
 			Assert.Equal(9.75f, follow.transform.position.x, 3);
 
-			follow.camera.targetTexture = new RenderTexture(320, 180, 24);
+			// Larger than the screen (1920 x 1080): reading it from the screen would be out of bounds.
+			follow.camera.targetTexture = new RenderTexture(2560, 1440, 24);
 			Texture2D shot = follow.takeScreenshot();
-			Assert.Equal((320, 180), (shot.width, shot.height));
+			Assert.Equal((2560, 1440), (shot.width, shot.height));
 			Assert.Null(RenderTexture.active);
 			Assert.Empty(errors);
 		}

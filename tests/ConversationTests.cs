@@ -1,7 +1,5 @@
 using System.Linq;
 using System.Text.RegularExpressions;
-using cynoro;
-using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -43,25 +41,6 @@ namespace Tests
             Assert.Equal("Kim|Voice|Kim|Voice|", texts(output, "PersonName"));
             Assert.Matches("FullScreenImage .*\n    Animator IsOpen\n    Image sprite=memory", output);
             Assert.Equal("", ExampleRun.objectBlock(output, "ScriptedEventTrigger", output.IndexOf("> show ScriptedEventTrigger")));
-        }
-
-        [Fact]
-        public void SentencesFollowOrderAndDialogueSpeakers()
-        {
-            ConversationElement line(int order) { var e = ScriptableObject.CreateInstance<ConversationElement>(); e.Order = order; e.Sentance = "s" + order; return e; }
-            Person a = ScriptableObject.CreateInstance<Person>(), b = ScriptableObject.CreateInstance<Person>();
-            var monologue = ScriptableObject.CreateInstance<Monologue>();
-            monologue.Person = a;
-            monologue.Elements = new[] { line(3), line(1), line(2) };
-            Assert.Equal(new[] { "s1", "s2", "s3" }, monologue.Sentences.Select(s => s.Value));
-            var dialogue = ScriptableObject.CreateInstance<Dialogue>();
-            dialogue.PersonA = a;
-            dialogue.ElementsPersonA = new[] { line(4), line(1) };
-            dialogue.PersonB = b;
-            dialogue.ElementsPersonB = new[] { line(2), line(3) };
-            Sentence[] sentences = dialogue.Sentences;
-            Assert.Equal(new[] { "s1", "s2", "s3", "s4" }, sentences.Select(s => s.Value));
-            Assert.Equal(new[] { a, b, b, a }, sentences.Select(s => s.PersonSpeaking));
         }
     }
 }

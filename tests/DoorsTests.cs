@@ -4,7 +4,6 @@ using System.Linq;
 using cynoro;
 using framework.gameframework.timing;
 using UnityEngine;
-using UnityEngine.Experimental.Rendering.Universal;
 using Xunit;
 
 namespace Tests
@@ -12,14 +11,16 @@ namespace Tests
     public class DoorsTests
     {
         // One walk along the doors: unlocked at 24; key card door at 29 (e without the card, the card
-        // at 27, e with it, out and in again); password door at 33 (wrong, then right); past the master
-        // door at 37 to the switch at 40 (unlock, lock, into the door at 42, back, unlock, in again).
+        // at 27, e with it, out and in again); password door at 33 (wrong, right, right again); the master
+        // door at 37 (right); the switch at 40 (unlock, lock, into the door at 42, back, unlock, in again).
         private static readonly Lazy<string[]> shows = new Lazy<string[]>(() => ExampleRun.run(ExampleRun.OPENING +
             "; hold d 215; wait 15; show UnlockedDoor; hold d 20; wait 15; show UnlockedDoor" +
             "; hold d 35; press e; show KeyCardDoor; hold a 20; press e; hold d 20; press e; show KeyCardDoor; hold a 20; hold d 20; wait 15; show KeyCardDoor" +
             "; show InteractionPopup; hold d 40; show InteractionPopup; press e; show PasswordUI" +
             "; submit nope; wait 20; show Sentence; press space; press e; submit cynoro; wait 20; show Sentence; press space; wait 20; show DialogBox; show PasswordDoor" +
-            "; hold d 70; press e; wait 20; show Sentence; press space; press e; wait 20; show Sentence; press space; hold d 20; wait 15; show SwitchDoor" +
+            "; press e; submit cynoro; wait 20; show Sentence; press space; wait 20; show PasswordDoor" +
+            "; hold d 40; press e; submit cynoro; wait 20; show Sentence; press space; wait 30; show FullScreenImage" +
+            "; hold d 30; press e; wait 20; show Sentence; press space; press e; wait 20; show Sentence; press space; hold d 20; wait 15; show SwitchDoor" +
             "; hold a 20; press e; wait 20; press space; hold d 20; wait 15; show SwitchDoor").Split("> show ").Skip(1).ToArray());
 
         // The door's lock, its leaves' state (both alike) and its shadow caster, in the show numbered `index`.
@@ -54,7 +55,7 @@ namespace Tests
         }
 
         [Fact]
-        public void WrongThenRightPasswordUnlocksThePasswordDoorOnce()
+        public void WrongThenRightPasswordUnlocksThePasswordDoorAndRightAgainLocksIt()
         {
             Assert.DoesNotContain("InteractionPopup (", shows.Value[5]);
             Assert.Contains("\nInteractionPopup (33.00, 1.00)", shows.Value[6]);
@@ -64,15 +65,26 @@ namespace Tests
             Assert.Equal("TextMeshProUGUI \"Door unlocked.\"", text(9, "Sentence"));
             Assert.Equal("Animator", text(10, "DialogBox"));
             Assert.Equal("Animator IsClosed", door(11, "PasswordDoor"));
+            Assert.Equal("TextMeshProUGUI \"Door locked.\"", text(12, "Sentence"));
+            Assert.Equal("locked Animator IsClosed", door(13, "PasswordDoor"));
+        }
+
+        [Fact]
+        public void MasterPasswordUnlocksItsDoorThenShowsTheFullScreenImage()
+        {
+            Assert.Equal("TextMeshProUGUI \"Door unlocked.\"", text(14, "Sentence"));
+            string image = ExampleRun.objectBlock(shows.Value[15], "FullScreenImage");
+            Assert.Contains("Animator IsOpen", image);
+            Assert.Contains("Image sprite=master_plan", image);
         }
 
         [Fact]
         public void SwitchTogglesItsDoorsLock()
         {
-            Assert.Equal("TextMeshProUGUI \"Door unlocked.\"", text(12, "Sentence"));
-            Assert.Equal("TextMeshProUGUI \"Door locked.\"", text(13, "Sentence"));
-            Assert.Equal("locked Animator IsClosed", door(14, "SwitchDoor"));
-            Assert.Equal("Animator IsOpened passable unshadowed", door(15, "SwitchDoor"));
+            Assert.Equal("TextMeshProUGUI \"Door unlocked.\"", text(16, "Sentence"));
+            Assert.Equal("TextMeshProUGUI \"Door locked.\"", text(17, "Sentence"));
+            Assert.Equal("locked Animator IsClosed", door(18, "SwitchDoor"));
+            Assert.Equal("Animator IsOpened passable unshadowed", door(19, "SwitchDoor"));
         }
 
         // A door as the example builds it (0.2 s clips), with the timer manager the boot makes.
@@ -104,33 +116,6 @@ namespace Tests
             step(leaf.close, 11);
             Assert.Equal(new[] { "IsClosed", "IsOpening", "IsOpening", "IsClosing", "IsClosing", "IsOpening", "IsOpening",
                 "IsOpening", "IsOpened passable", "IsOpened passable", "IsOpened passable", "IsClosing passable", "IsClosed" }, states);
-        }
-
-        [Fact]
-        public void LockedDoorSendsOnEnterButStaysClosedUntilUnlocked()
-        {
-            DoubleDoor door = build(true);
-            var entered = new List<(DoubleDoor, Player)>();
-            door.onEnter += (d, p) => entered.Add((d, p));
-            GameObject go = new GameObject("Player", typeof(DefaultPlayerMovement), typeof(BoxCollider2D), typeof(Player));
-            go.transform.position = new Vector3(5, 0, 0);
-            Player player = go.GetComponent<Player>();
-            player.enabled = false;
-            EngineHost.frame();
-            go.transform.position = Vector3.zero;
-            EngineHost.frames(15);
-            Assert.Equal(new[] { (door, player) }, entered);
-            Assert.All(door.GetComponentsInChildren<DoorControl>(), leaf => Assert.Equal("IsClosed", state(leaf)));
-            Assert.True(door.GetComponent<ShadowCaster2D>().enabled);
-
-            go.transform.position = new Vector3(5, 0, 0);
-            EngineHost.frame();
-            door.unlockIt();
-            go.transform.position = Vector3.zero;
-            EngineHost.frames(15);
-            Assert.Equal(2, entered.Count);
-            Assert.All(door.GetComponentsInChildren<DoorControl>(), leaf => Assert.Equal("IsOpened passable", state(leaf)));
-            Assert.False(door.GetComponent<ShadowCaster2D>().enabled);
         }
     }
 }

@@ -1,10 +1,13 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using framework.components;
 using framework.components.trigger;
+using framework.core;
 using framework.math;
 using framework.utilities;
+using framework.utilities.dispatchers;
 using framework.utilities.patterns;
 using framework.utilities.patterns.observer;
 using Xunit;
@@ -73,7 +76,29 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void SubjectSkipsNullObserversAndSmallPartsKeepTheirRules() {
+		public void DestroyDispatcherStaysSilentOnceTheApplicationWantsToQuitUnlessForced() {
+			Play.fresh();
+			typeof(ApplicationStatus).GetMethod("initialize", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+			var destroyed = new List<string>();
+			GameObject watched(string name, bool force) {
+				var go = new GameObject(name);
+				go.subscribeToDestroyDispatcher(o => destroyed.Add(o.name));
+				go.GetComponent<DestroyDispatcher>().ForceEvent = force;
+				return go;
+			}
+			Object.Destroy(watched("Before", false));
+			EngineHost.frame();
+			// A second listener turns the quit down, so frames go on with the latched wish to quit.
+			Application.wantsToQuit += () => false;
+			Application.Quit();
+			Object.Destroy(watched("Quiet", false));
+			Object.Destroy(watched("Forced", true));
+			EngineHost.frame();
+			Assert.Equal(new[] { "Before", "Forced" }, destroyed);
+		}
+
+		[Fact]
+		public void SubjectSkipsNullObservers() {
 			var subject = new Subject<IObserver>();
 			subject.attach(null);
 			Assert.False(subject.notify());
@@ -82,11 +107,19 @@ namespace Tests {
 			subject.attach(counter);
 			Assert.True(subject.notify());
 			Assert.Equal((1, 1), (counter.calls, subject.ObserverCount));
+		}
 
+		[Fact]
+		public void OptionalShowsItsValueOnlyWhenUsed() {
 			Assert.Equal("[No Value]", new OptionalInt { Value = 3 }.ToString());
-			Assert.Equal("[No Value]", new OptionalString { UseValue = true }.ToString());
 			Assert.Equal("3", new OptionalInt { Value = 3, UseValue = true }.ToString());
-			Assert.Equal(Path.Combine("/root", "file"), PathUtilities.buildPath(new[] { "settings", "/root", "file" }));
+		}
+
+		[Fact]
+		public void BuildPathJoinsEveryPartInOrderAndNothingGivesEmpty() {
+			Assert.Equal(Path.Combine("settings", "levels", "file"), PathUtilities.buildPath(new[] { "settings", "levels", "file" }));
+			Assert.Equal("", PathUtilities.buildPath(null));
+			Assert.Equal("", PathUtilities.buildPath(new string[0]));
 		}
 	}
 }

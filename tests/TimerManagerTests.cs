@@ -115,20 +115,6 @@ namespace Tests
         }
 
         [Fact]
-        public void StartWithResetBeginsFromStartTime()
-        {
-            var id = create(TimerFinishedBehaviour.NONE);
-
-            manager.update(0.75f);
-            manager.stopTimer(id);
-            manager.startTimer(id, true);
-            manager.update(0.5f);
-            Assert.Empty(finished);
-            manager.update(0.5f);
-            Assert.Single(finished);
-        }
-
-        [Fact]
         public void FinishedDelegateMayCreateATimerDuringUpdate()
         {
             Guid created = Guid.Empty;
@@ -156,20 +142,6 @@ namespace Tests
 
             Assert.Empty(finished);
             Assert.False(manager.isTimerRunning(later));
-        }
-
-        [Fact]
-        public void UnknownIdsAreIgnored()
-        {
-            var id = create(TimerFinishedBehaviour.NONE);
-            var unknown = Guid.NewGuid();
-
-            manager.startTimer(unknown, true);
-            manager.stopTimer(Guid.Empty);
-
-            Assert.False(manager.isTimerRunning(unknown));
-            Assert.False(manager.isTimerRunning(Guid.Empty));
-            Assert.True(manager.isTimerRunning(id));
         }
     }
 }

@@ -2,8 +2,8 @@ namespace framework.gameframework.timing {
     using System;
 
     /// <summary>
-    /// Counts down from its start time while running and raises the delegates of its
-    /// TimerEventInfo: started, stopped, updated on each running update, finished at zero.
+    /// Counts down from its start time while running and raises the finished delegate of its
+    /// TimerEventInfo at zero.
     /// </summary>
     public class CountDownTimer {
         private Guid id;
@@ -38,12 +38,10 @@ namespace framework.gameframework.timing {
             }
 
             is_running = true;
-            event_info.started_delegate?.Invoke(id);
         }
 
         public void stop() {
             is_running = false;
-            event_info.stopped_delegate?.Invoke(id);
         }
 
         /// <summary>
@@ -63,7 +61,6 @@ namespace framework.gameframework.timing {
             }
 
             time = Math.Max(0.0f, time - deltaTime);
-            event_info.updated_delegate?.Invoke(id, time);
 
             if (time > 0.0f) {
                 return false;

@@ -23,8 +23,8 @@ namespace framework.utilities.patterns {
         public T Value { get => value; set => this.value = value; }
 
         public override string ToString() {
-            // A null reference Value counts as no value, even with UseValue set.
-            if(UseValue && Value != null) return Value.ToString();
+            // With UseValue set and a null reference Value, this throws NullReferenceException.
+            if(UseValue) return Value.ToString();
             return "[No Value]";
         }
     }
