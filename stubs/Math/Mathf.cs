@@ -1,13 +1,12 @@
-// Stand-in for Unity's UnityEngine.Mathf (core module): only the members this project uses, plus its plain core.
+// Stand-in for Unity's UnityEngine.Mathf (core module): only the members this project uses.
 using System;
 
 namespace UnityEngine
 {
-    /// <summary>Float math helpers with Unity's semantics (Sign(0) is 1, Lerp clamps t).</summary>
+    /// <summary>Float math helpers with Unity's semantics (Sign(0) is 1).</summary>
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
-        public const float Deg2Rad = PI * 2f / 360f;
+        public const float Deg2Rad = (float)Math.PI / 180f;
         /// <summary>Smallest positive float (Unity's value on desktop platforms).</summary>
         public static readonly float Epsilon = float.Epsilon;
 
@@ -27,7 +26,5 @@ namespace UnityEngine
             if (value > 1f) return 1f;
             return value;
         }
-
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     }
 }

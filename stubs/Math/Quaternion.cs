@@ -1,16 +1,13 @@
-// Stand-in for Unity's UnityEngine.Quaternion (core module): only the members this project uses, plus its plain core.
+// Stand-in for Unity's UnityEngine.Quaternion (core module): only the members this project uses.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
-    /// <summary>Rotation as a unit quaternion, with Unity's conventions: left-handed axes, Euler
-    /// angles in degrees applied Z first, then X, then Y; q * v rotates v (a positive Z angle turns
-    /// right into up).</summary>
-    [Serializable]
-    public struct Quaternion : IEquatable<Quaternion>, IFormattable
+    /// <summary>Rotation as a unit quaternion on left-handed axes (x right, y up, z forward);
+    /// q * v rotates v.</summary>
+    public struct Quaternion
     {
-        public const float kEpsilon = 0.000001f;
+        const float Tiny = 0.000001f;
 
         public float x;
         public float y;
@@ -21,7 +18,7 @@ namespace UnityEngine
 
         public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
-        public static Quaternion Normalize(Quaternion q)
+        static Quaternion Normalize(Quaternion q)
         {
             float mag = (float)Math.Sqrt(Dot(q, q));
             if (mag < Mathf.Epsilon) return identity;
@@ -29,7 +26,7 @@ namespace UnityEngine
         }
 
         /// <summary>Rotation of angle degrees about axis; identity for a zero axis.</summary>
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             double mag = Math.Sqrt((double)axis.x * axis.x + (double)axis.y * axis.y + (double)axis.z * axis.z);
             if (mag < 1e-6) return identity;
@@ -62,8 +59,8 @@ namespace UnityEngine
             Vector3 to = Vector3.Normalize(toDirection);
             if (from == Vector3.zero || to == Vector3.zero) return identity;
             float d = Vector3.Dot(from, to);
-            if (d >= 1f - kEpsilon) return identity;
-            if (d <= -1f + kEpsilon)
+            if (d >= 1f - Tiny) return identity;
+            if (d <= -1f + Tiny)
             {
                 Vector3 axis = Vector3.Cross(Vector3.right, from);
                 if (axis.sqrMagnitude < 1e-6f) axis = Vector3.Cross(Vector3.up, from);
@@ -80,43 +77,25 @@ namespace UnityEngine
             return new Quaternion(-rotation.x / n, -rotation.y / n, -rotation.z / n, rotation.w / n);
         }
 
-        public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+        static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
-        public static Quaternion operator *(Quaternion lhs, Quaternion rhs) => new Quaternion(
-            lhs.w * rhs.x + lhs.x * rhs.w + lhs.y * rhs.z - lhs.z * rhs.y,
-            lhs.w * rhs.y + lhs.y * rhs.w + lhs.z * rhs.x - lhs.x * rhs.z,
-            lhs.w * rhs.z + lhs.z * rhs.w + lhs.x * rhs.y - lhs.y * rhs.x,
-            lhs.w * rhs.w - lhs.x * rhs.x - lhs.y * rhs.y - lhs.z * rhs.z);
+        public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
+            a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+            a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+            a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+            a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
 
-        /// <summary>Rotates point by rotation.</summary>
+        /// <summary>point turned by rotation. With u the vector part (x, y, z) and t = 2 (u x point),
+        /// that is point + w t + u x t.</summary>
         public static Vector3 operator *(Quaternion rotation, Vector3 point)
         {
-            float x2 = rotation.x * 2f, y2 = rotation.y * 2f, z2 = rotation.z * 2f;
-            float xx = rotation.x * x2, yy = rotation.y * y2, zz = rotation.z * z2;
-            float xy = rotation.x * y2, xz = rotation.x * z2, yz = rotation.y * z2;
-            float wx = rotation.w * x2, wy = rotation.w * y2, wz = rotation.w * z2;
-            return new Vector3(
-                (1f - (yy + zz)) * point.x + (xy - wz) * point.y + (xz + wy) * point.z,
-                (xy + wz) * point.x + (1f - (xx + zz)) * point.y + (yz - wx) * point.z,
-                (xz - wy) * point.x + (yz + wx) * point.y + (1f - (xx + yy)) * point.z);
-        }
-
-        public override bool Equals(object other) => other is Quaternion q && Equals(q);
-        public bool Equals(Quaternion other) => x == other.x && y == other.y && z == other.z && w == other.w;
-        public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
-
-        public override string ToString() => ToString(null, null);
-        /// <summary>"(0.00000, 0.00000, 0.00000, 1.00000)" by default (format F5, invariant culture).</summary>
-        public string ToString(string format, IFormatProvider formatProvider)
-        {
-            if (string.IsNullOrEmpty(format)) format = "F5";
-            if (formatProvider == null) formatProvider = CultureInfo.InvariantCulture.NumberFormat;
-            return "(" + x.ToString(format, formatProvider) + ", " + y.ToString(format, formatProvider) + ", "
-                + z.ToString(format, formatProvider) + ", " + w.ToString(format, formatProvider) + ")";
+            Vector3 u = new Vector3(rotation.x, rotation.y, rotation.z);
+            Vector3 t = Vector3.Cross(u, point) * 2f;
+            return point + t * rotation.w + Vector3.Cross(u, t);
         }
 
         /// <summary>Quaternion of the rotation matrix with columns right, up, forward.</summary>
-        internal static Quaternion FromAxes(Vector3 right, Vector3 up, Vector3 forward)
+        static Quaternion FromAxes(Vector3 right, Vector3 up, Vector3 forward)
         {
             double m00 = right.x, m10 = right.y, m20 = right.z;
             double m01 = up.x, m11 = up.y, m21 = up.z;

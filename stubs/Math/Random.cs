@@ -1,18 +1,15 @@
-// Stand-in for Unity's UnityEngine.Random (core module): only the members this project uses, plus its plain core.
+// Stand-in for Unity's UnityEngine.Random (core module): only the members this project uses.
 namespace UnityEngine
 {
-    /// <summary>Global pseudo-random numbers from a small xorshift128 generator. The sequence is
-    /// fixed: it starts from seed 0 and repeats after every InitState with the same seed.</summary>
+    /// <summary>Global pseudo-random numbers from a small xorshift128 generator, always started
+    /// from seed 0, so every run draws the same sequence.</summary>
     public static class Random
     {
         static uint s0, s1, s2, s3;
 
-        static Random() { InitState(0); }
-
-        /// <summary>Restarts the sequence from seed.</summary>
-        public static void InitState(int seed)
+        static Random()
         {
-            s0 = (uint)seed;
+            s0 = 0u;
             s1 = s0 * 1812433253u + 1u;
             s2 = s1 * 1812433253u + 1u;
             s3 = s2 * 1812433253u + 1u;
@@ -36,18 +33,7 @@ namespace UnityEngine
             return minInclusive + (maxInclusive - minInclusive) * t;
         }
 
-        public static Color ColorHSV() => ColorHSV(0f, 1f, 0f, 1f, 0f, 1f, 1f, 1f);
-
-        /// <summary>A colour of random hue, saturation, value and alpha, each drawn from its range.</summary>
-        public static Color ColorHSV(float hueMin, float hueMax, float saturationMin, float saturationMax,
-            float valueMin, float valueMax, float alphaMin, float alphaMax)
-        {
-            float h = Mathf.Lerp(hueMin, hueMax, value);
-            float s = Mathf.Lerp(saturationMin, saturationMax, value);
-            float v = Mathf.Lerp(valueMin, valueMax, value);
-            Color result = Color.HSVToRGB(h, s, v, true);
-            result.a = Mathf.Lerp(alphaMin, alphaMax, value);
-            return result;
-        }
+        /// <summary>A random opaque colour: red, green and blue each drawn from value.</summary>
+        public static Color ColorHSV() => new Color(value, value, value, 1f);
     }
 }

@@ -1,14 +1,13 @@
-// Stand-in for Unity's UnityEngine.Vector2 (core module): only the members this project uses, plus its plain core.
+// Stand-in for Unity's UnityEngine.Vector2 (core module): only the members this project uses.
 using System;
 using System.Globalization;
 
 namespace UnityEngine
 {
-    /// <summary>2D float vector. == compares with a small tolerance, Equals exactly, as in Unity.</summary>
-    [Serializable]
-    public struct Vector2 : IEquatable<Vector2>, IFormattable
+    /// <summary>2D float vector. == allows a tiny distance, Equals compares exactly.</summary>
+    public struct Vector2
     {
-        public const float kEpsilon = 0.00001f;
+        const float Tiny = 0.00001f;
 
         public float x;
         public float y;
@@ -26,23 +25,8 @@ namespace UnityEngine
 
         public float magnitude => (float)Math.Sqrt(x * x + y * y);
 
-        /// <summary>This vector with magnitude 1, or zero when it is too small to normalize.</summary>
-        public Vector2 normalized
-        {
-            get
-            {
-                Vector2 v = new Vector2(x, y);
-                v.Normalize();
-                return v;
-            }
-        }
-
-        public void Normalize()
-        {
-            float mag = magnitude;
-            if (mag > kEpsilon) this = this / mag;
-            else this = zero;
-        }
+        /// <summary>This vector at length 1, or zero when it is too short for that.</summary>
+        public Vector2 normalized => magnitude > Tiny ? this / magnitude : zero;
 
         public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
         public static float Distance(Vector2 a, Vector2 b)
@@ -51,8 +35,8 @@ namespace UnityEngine
             return (float)Math.Sqrt(dx * dx + dy * dy);
         }
 
-        public static Vector2 Min(Vector2 lhs, Vector2 rhs) => new Vector2(Math.Min(lhs.x, rhs.x), Math.Min(lhs.y, rhs.y));
-        public static Vector2 Max(Vector2 lhs, Vector2 rhs) => new Vector2(Math.Max(lhs.x, rhs.x), Math.Max(lhs.y, rhs.y));
+        public static Vector2 Min(Vector2 a, Vector2 b) => new Vector2(Math.Min(a.x, b.x), Math.Min(a.y, b.y));
+        public static Vector2 Max(Vector2 a, Vector2 b) => new Vector2(Math.Max(a.x, b.x), Math.Max(a.y, b.y));
 
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
@@ -60,28 +44,22 @@ namespace UnityEngine
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
         public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
 
-        /// <summary>True when the two vectors are closer than kEpsilon.</summary>
-        public static bool operator ==(Vector2 lhs, Vector2 rhs)
+        /// <summary>True when a and b are less than Tiny apart.</summary>
+        public static bool operator ==(Vector2 a, Vector2 b)
         {
-            float dx = lhs.x - rhs.x, dy = lhs.y - rhs.y;
-            return dx * dx + dy * dy < kEpsilon * kEpsilon;
+            float dx = a.x - b.x, dy = a.y - b.y;
+            return dx * dx + dy * dy < Tiny * Tiny;
         }
-        public static bool operator !=(Vector2 lhs, Vector2 rhs) => !(lhs == rhs);
+        public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
 
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
 
-        public override bool Equals(object other) => other is Vector2 v && Equals(v);
-        public bool Equals(Vector2 other) => x == other.x && y == other.y;
-        public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2);
+        public override bool Equals(object other) => other is Vector2 v && x == v.x && y == v.y;
+        public override int GetHashCode() => HashCode.Combine(x, y);
 
-        public override string ToString() => ToString(null, null);
-        /// <summary>"(1.00, 2.00)" by default (format F2, invariant culture).</summary>
-        public string ToString(string format, IFormatProvider formatProvider)
-        {
-            if (string.IsNullOrEmpty(format)) format = "F2";
-            if (formatProvider == null) formatProvider = CultureInfo.InvariantCulture.NumberFormat;
-            return "(" + x.ToString(format, formatProvider) + ", " + y.ToString(format, formatProvider) + ")";
-        }
+        /// <summary>Like "(1.00, 2.00)": two decimals, invariant culture.</summary>
+        public override string ToString() =>
+            "(" + x.ToString("F2", CultureInfo.InvariantCulture) + ", " + y.ToString("F2", CultureInfo.InvariantCulture) + ")";
     }
 }

@@ -1,15 +1,14 @@
-// Stand-in for Unity's UnityEngine.Vector3 (core module): only the members this project uses, plus its plain core.
+// Stand-in for Unity's UnityEngine.Vector3 (core module): only the members this project uses.
 using System;
 using System.Globalization;
 
 namespace UnityEngine
 {
-    /// <summary>3D float vector (left-handed: x right, y up, z forward). == compares with a small
-    /// tolerance, Equals exactly, as in Unity.</summary>
-    [Serializable]
-    public struct Vector3 : IEquatable<Vector3>, IFormattable
+    /// <summary>3D float vector (left-handed: x right, y up, z forward). == allows a tiny distance,
+    /// Equals compares exactly.</summary>
+    public struct Vector3
     {
-        public const float kEpsilon = 0.00001f;
+        const float Tiny = 0.00001f;
 
         public float x;
         public float y;
@@ -28,28 +27,26 @@ namespace UnityEngine
 
         public float sqrMagnitude => x * x + y * y + z * z;
 
-        /// <summary>This vector with magnitude 1, or zero when it is too small to normalize.</summary>
+        /// <summary>This vector at length 1, or zero when it is too short for that.</summary>
         public Vector3 normalized => Normalize(this);
 
         public static Vector3 Normalize(Vector3 value)
         {
-            float mag = Magnitude(value);
-            if (mag > kEpsilon) return value / mag;
-            return zero;
+            float length = (float)Math.Sqrt(value.sqrMagnitude);
+            return length > Tiny ? value / length : zero;
         }
 
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-        public static float Dot(Vector3 lhs, Vector3 rhs) => lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z;
-        public static Vector3 Cross(Vector3 lhs, Vector3 rhs) => new Vector3(
-            lhs.y * rhs.z - lhs.z * rhs.y,
-            lhs.z * rhs.x - lhs.x * rhs.z,
-            lhs.x * rhs.y - lhs.y * rhs.x);
+        public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
+        public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(
+            a.y * b.z - a.z * b.y,
+            a.z * b.x - a.x * b.z,
+            a.x * b.y - a.y * b.x);
         public static float Distance(Vector3 a, Vector3 b)
         {
             float dx = a.x - b.x, dy = a.y - b.y, dz = a.z - b.z;
             return (float)Math.Sqrt(dx * dx + dy * dy + dz * dz);
         }
-        public static float Magnitude(Vector3 vector) => (float)Math.Sqrt(vector.x * vector.x + vector.y * vector.y + vector.z * vector.z);
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
@@ -69,10 +66,8 @@ namespace UnityEngine
             return vector;
         }
 
-        public static Vector3 Min(Vector3 lhs, Vector3 rhs) =>
-            new Vector3(Math.Min(lhs.x, rhs.x), Math.Min(lhs.y, rhs.y), Math.Min(lhs.z, rhs.z));
-        public static Vector3 Max(Vector3 lhs, Vector3 rhs) =>
-            new Vector3(Math.Max(lhs.x, rhs.x), Math.Max(lhs.y, rhs.y), Math.Max(lhs.z, rhs.z));
+        public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
+        public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -80,26 +75,18 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 
-        /// <summary>True when the two vectors are closer than kEpsilon.</summary>
-        public static bool operator ==(Vector3 lhs, Vector3 rhs)
-        {
-            float dx = lhs.x - rhs.x, dy = lhs.y - rhs.y, dz = lhs.z - rhs.z;
-            return dx * dx + dy * dy + dz * dz < kEpsilon * kEpsilon;
-        }
-        public static bool operator !=(Vector3 lhs, Vector3 rhs) => !(lhs == rhs);
+        /// <summary>True when a and b are less than Tiny apart.</summary>
+        public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < Tiny * Tiny;
+        public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
-        public override bool Equals(object other) => other is Vector3 v && Equals(v);
-        public bool Equals(Vector3 other) => x == other.x && y == other.y && z == other.z;
-        public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
+        public override bool Equals(object other) => other is Vector3 v && x == v.x && y == v.y && z == v.z;
+        public override int GetHashCode() => HashCode.Combine(x, y, z);
 
-        public override string ToString() => ToString(null, null);
-        /// <summary>"(1.00, 2.00, 3.00)" by default (format F2, invariant culture).</summary>
-        public string ToString(string format, IFormatProvider formatProvider)
+        /// <summary>Like "(1.00, 2.00, 3.00)": two decimals, invariant culture.</summary>
+        public override string ToString()
         {
-            if (string.IsNullOrEmpty(format)) format = "F2";
-            if (formatProvider == null) formatProvider = CultureInfo.InvariantCulture.NumberFormat;
-            return "(" + x.ToString(format, formatProvider) + ", " + y.ToString(format, formatProvider) + ", "
-                + z.ToString(format, formatProvider) + ")";
+            CultureInfo invariant = CultureInfo.InvariantCulture;
+            return "(" + x.ToString("F2", invariant) + ", " + y.ToString("F2", invariant) + ", " + z.ToString("F2", invariant) + ")";
         }
     }
 }
