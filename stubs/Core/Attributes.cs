@@ -3,53 +3,38 @@
 using System;
 
 namespace UnityEngine {
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeReference : Attribute { }
+	public sealed class SerializeField : Attribute { }
 	public abstract class PropertyAttribute : Attribute { }
-	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true)]
 	public class TooltipAttribute : PropertyAttribute {
-		public readonly string tooltip;
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+		public TooltipAttribute(string tooltip) { }
 	}
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class HeaderAttribute : PropertyAttribute {
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
+		public HeaderAttribute(string header) { }
 	}
 	public sealed class RangeAttribute : PropertyAttribute {
-		public readonly float min, max;
-		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+		public RangeAttribute(float min, float max) { }
 	}
 	public sealed class MinAttribute : PropertyAttribute {
-		public readonly float min;
-		public MinAttribute(float min) { this.min = min; }
+		public MinAttribute(float min) { }
 	}
 	public class TextAreaAttribute : PropertyAttribute {
-		public readonly int minLines, maxLines;
-		public TextAreaAttribute(int minLines, int maxLines) { this.minLines = minLines; this.maxLines = maxLines; }
+		public TextAreaAttribute(int minLines, int maxLines) { }
 	}
-	public sealed class MultilineAttribute : PropertyAttribute {
-		public readonly int lines;
-		public MultilineAttribute() : this(3) { }
-		public MultilineAttribute(int lines) { this.lines = lines; }
-	}
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+	public sealed class MultilineAttribute : PropertyAttribute { }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute {
-		public Type m_Type0, m_Type1, m_Type2;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+		internal readonly Type required;
+		public RequireComponent(Type requiredComponent) { required = requiredComponent; }
 	}
-	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class CreateAssetMenuAttribute : Attribute {
-		public string menuName { get; set; }
-		public string fileName { get; set; }
+		public string menuName, fileName;
 	}
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
+	public sealed class ExecuteInEditMode : Attribute { }
 
-	public enum RuntimeInitializeLoadType { AfterSceneLoad = 0, BeforeSceneLoad = 1, AfterAssembliesLoaded = 2, BeforeSplashScreen = 3, SubsystemRegistration = 4 }
-	[AttributeUsage(AttributeTargets.Method)]
+	public enum RuntimeInitializeLoadType { AfterSceneLoad, BeforeSceneLoad }
 	public class RuntimeInitializeOnLoadMethodAttribute : Attribute {
 		public RuntimeInitializeLoadType loadType { get; }
-		public RuntimeInitializeOnLoadMethodAttribute() : this(RuntimeInitializeLoadType.AfterSceneLoad) { }
+		public RuntimeInitializeOnLoadMethodAttribute() { }
 		public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { this.loadType = loadType; }
 	}
 }

@@ -18,53 +18,47 @@ namespace UnityEngine {
 		public T GetComponentInChildren<T>() => game_object.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>() => game_object.GetComponentsInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => game_object.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => game_object.GetComponentInParent<T>();
 	}
 
 	public class Behaviour : Component {
-		[SerializeField] private bool m_Enabled = true;
+		[SerializeField] private bool enabled_flag = true;
 
 		public bool enabled {
-			get => m_Enabled;
+			get => enabled_flag;
 			set {
-				if (m_Enabled == value) return;
-				m_Enabled = value;
+				if (enabled_flag == value) return;
+				enabled_flag = value;
 				if (game_object == null || !game_object.IsLive || !game_object.activeInHierarchy || !awoken) return;
 				if (value) Engine.enable(this);
 				else Engine.disable(this);
 			}
 		}
-		public bool isActiveAndEnabled => m_Enabled && !is_destroyed && game_object != null && game_object.activeInHierarchy && awoken;
+		public bool isActiveAndEnabled => enabled_flag && !is_destroyed && game_object != null && game_object.activeInHierarchy && awoken;
 	}
 
-	public class Transform : Component, IEnumerable<Transform> {
-		[SerializeField] private Vector3 m_LocalPosition;
-		[SerializeField] private Quaternion m_LocalRotation = Quaternion.identity;
-		[SerializeField] private Vector3 m_LocalScale = Vector3.one;
+	public class Transform : Component {
+		[SerializeField] private Vector3 local_position;
+		[SerializeField] private Quaternion local_rotation = Quaternion.identity;
 		internal Transform parent_transform;
 		internal readonly List<Transform> children = new List<Transform>();
 
-		public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
-		public Vector3 lossyScale => parent_transform == null ? m_LocalScale : Vector3.Scale(parent_transform.lossyScale, m_LocalScale);
+		public Vector3 localPosition { set => local_position = value; }
 
 		public Vector3 position {
-			get => parent_transform == null ? m_LocalPosition : parent_transform.TransformPoint(m_LocalPosition);
-			set => m_LocalPosition = parent_transform == null ? value : parent_transform.InverseTransformPoint(value);
+			get => parent_transform == null ? local_position : parent_transform.TransformPoint(local_position);
+			set => local_position = parent_transform == null ? value : parent_transform.InverseTransformPoint(value);
 		}
 		public Quaternion rotation {
-			get => parent_transform == null ? m_LocalRotation : parent_transform.rotation * m_LocalRotation;
-			set => m_LocalRotation = parent_transform == null ? value : Quaternion.Inverse(parent_transform.rotation) * value;
+			get => parent_transform == null ? local_rotation : parent_transform.rotation * local_rotation;
+			set => local_rotation = parent_transform == null ? value : Quaternion.Inverse(parent_transform.rotation) * value;
 		}
 
-		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
-		public Vector3 InverseTransformPoint(Vector3 p) {
-			Vector3 local = Quaternion.Inverse(rotation) * (p - position);
-			Vector3 s = lossyScale;
-			return new Vector3(s.x != 0 ? local.x / s.x : 0, s.y != 0 ? local.y / s.y : 0, s.z != 0 ? local.z / s.z : 0);
-		}
+		// Nothing scales a transform here.
+		public Vector3 TransformPoint(Vector3 p) => position + rotation * p;
+		public Vector3 InverseTransformPoint(Vector3 p) => Quaternion.Inverse(rotation) * (p - position);
 
-		public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
-		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
+		public Vector3 up => rotation * Vector3.up;
+		public Vector3 right => rotation * Vector3.right;
 		public Vector3 forward => rotation * Vector3.forward;
 
 		public void SetPositionAndRotation(Vector3 position, Quaternion rotation) {
@@ -80,7 +74,6 @@ namespace UnityEngine {
 		public Transform root => parent_transform == null ? this : parent_transform.root;
 		public int childCount => children.Count;
 		public IEnumerator<Transform> GetEnumerator() => new List<Transform>(children).GetEnumerator();
-		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 		public bool IsChildOf(Transform other) {
 			for (Transform t = this; t != null; t = t.parent_transform) if (t == other) return true;
 			return false;
@@ -88,9 +81,8 @@ namespace UnityEngine {
 
 		// A RectTransform replacing the plain Transform of a UI object keeps its place and children.
 		internal void takeOver(Transform old) {
-			m_LocalPosition = old.m_LocalPosition;
-			m_LocalRotation = old.m_LocalRotation;
-			m_LocalScale = old.m_LocalScale;
+			local_position = old.local_position;
+			local_rotation = old.local_rotation;
 			parent_transform = old.parent_transform;
 			if (parent_transform != null) parent_transform.children[parent_transform.children.IndexOf(old)] = this;
 			children.AddRange(old.children);
@@ -124,9 +116,9 @@ namespace UnityEngine {
 	}
 
 	public class RectTransform : Transform {
-		[SerializeField] private Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
-		[SerializeField] private Vector2 m_SizeDelta = new Vector2(100, 100);
-		public Vector2 pivot { get => m_Pivot; set => m_Pivot = value; }
-		public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
+		[SerializeField] private Vector2 pivot_point = new Vector2(0.5f, 0.5f);
+		[SerializeField] private Vector2 size_delta = new Vector2(100, 100);
+		public Vector2 pivot { get => pivot_point; set => pivot_point = value; }
+		public Vector2 sizeDelta { get => size_delta; set => size_delta = value; }
 	}
 }

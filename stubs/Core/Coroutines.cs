@@ -6,25 +6,24 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
-	public sealed class Coroutine : YieldInstruction {
+	public sealed class Coroutine {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal string method_name;
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waiting_for;
 		internal int yield_frame;
 		internal float resume_time;
 		internal bool done;
 	}
 
-	public class WaitForSeconds : YieldInstruction {
+	public class WaitForSeconds {
 		internal float seconds;
 		public WaitForSeconds(float seconds) {
 			this.seconds = seconds;
 		}
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForEndOfFrame { }
 
 	internal static class Coroutines {
 		internal static readonly List<Coroutine> all = new List<Coroutine>();
@@ -36,43 +35,29 @@ namespace UnityEngine {
 				return null;
 			}
 			Coroutine co = new Coroutine { owner = owner, routine = routine, method_name = name };
-			co.stack.Push(routine);
 			all.Add(co);
 			step(co);
 			return co;
 		}
 
 		private static void step(Coroutine co) {
-			while (!co.done) {
-				IEnumerator top = co.stack.Peek();
-				bool more;
-				try {
-					more = top.MoveNext();
-				}
-				catch (Exception e) {
-					Debug.LogException(e);
-					finish(co);
-					return;
-				}
-				if (co.done) return;
-				if (!more) {
-					co.stack.Pop();
-					if (co.stack.Count == 0) {
-						finish(co);
-						return;
-					}
-					continue;
-				}
-				object current = top.Current;
-				if (current is IEnumerator nested) {
-					co.stack.Push(nested);
-					continue;
-				}
-				co.waiting_for = current;
-				co.yield_frame = Time.frameCount;
-				if (current is WaitForSeconds wait) co.resume_time = Time.time + wait.seconds;
+			bool more;
+			try {
+				more = co.routine.MoveNext();
+			}
+			catch (Exception e) {
+				Debug.LogException(e);
+				finish(co);
 				return;
 			}
+			if (co.done) return;
+			if (!more) {
+				finish(co);
+				return;
+			}
+			co.waiting_for = co.routine.Current;
+			co.yield_frame = Time.frameCount;
+			if (co.waiting_for is WaitForSeconds wait) co.resume_time = Time.time + wait.seconds;
 		}
 
 		private static void finish(Coroutine co) {
@@ -86,8 +71,6 @@ namespace UnityEngine {
 			switch (w) {
 				case WaitForEndOfFrame _: return false;
 				case WaitForSeconds _: return Time.time + 1e-5f >= co.resume_time;
-				case Coroutine other: return other.done;
-				case AsyncOperation op: return op.isDone;
 				default: return Time.frameCount > co.yield_frame;
 			}
 		}

@@ -11,13 +11,13 @@ namespace UnityEngine {
 	internal static class Engine {
 		internal static readonly List<SceneData> loaded_scenes = new List<SceneData>();
 		internal static SceneData active_scene;
-		internal static SceneData ddol_scene = new SceneData("DontDestroyOnLoad", -1);
-		internal static readonly Dictionary<string, (int index, Action build)> registered_scenes = new Dictionary<string, (int, Action)>();
+		internal static SceneData ddol_scene = new SceneData("DontDestroyOnLoad");
+		internal static readonly Dictionary<string, Action> registered_scenes = new Dictionary<string, Action>();
 		internal static readonly List<(string name, LoadSceneMode mode, AsyncOperation op)> pending_loads = new List<(string, LoadSceneMode, AsyncOperation)>();
 		internal static readonly List<(string name, AsyncOperation op)> pending_unloads = new List<(string, AsyncOperation)>();
 		internal static readonly HashSet<Type> adding = new HashSet<Type>();
 		internal static readonly List<Component> behaviours = new List<Component>();
-		internal static readonly List<(Object target, float due)> pending_destroys = new List<(Object, float)>();
+		internal static readonly List<Object> pending_destroys = new List<Object>();
 		internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
 		internal static SceneData building_scene;
 		internal static bool building_prefab;
@@ -27,7 +27,7 @@ namespace UnityEngine {
 		internal static void reset() {
 			loaded_scenes.Clear();
 			active_scene = null;
-			ddol_scene = new SceneData("DontDestroyOnLoad", -1) { awake = true };
+			ddol_scene = new SceneData("DontDestroyOnLoad") { awake = true };
 			registered_scenes.Clear();
 			pending_loads.Clear();
 			pending_unloads.Clear();
@@ -57,7 +57,7 @@ namespace UnityEngine {
 			if (building_prefab) return null;
 			if (building_scene != null) return building_scene;
 			if (active_scene == null) {
-				active_scene = new SceneData("Untitled", -1) { awake = true };
+				active_scene = new SceneData("Untitled") { awake = true };
 				loaded_scenes.Add(active_scene);
 			}
 			return active_scene;
@@ -156,11 +156,6 @@ namespace UnityEngine {
 			else if (was_live && was_active && !(live && active)) deactivateHierarchy(go);
 		}
 
-		internal static void scheduleDestroy(Object obj, float delay) {
-			if (pending_destroys.Any(p => ReferenceEquals(p.target, obj))) return;
-			pending_destroys.Add((obj, Time.time + delay));
-		}
-
 		internal static void destroyNow(Object obj) {
 			if (obj.is_destroyed) return;
 			if (obj is GameObject go) {
@@ -209,10 +204,9 @@ namespace UnityEngine {
 		}
 
 		private static void runDestroys() {
-			foreach (var p in pending_destroys.ToArray()) {
-				if (p.due > Time.time + 1e-5f) continue;
-				pending_destroys.Remove(p);
-				destroyNow(p.target);
+			foreach (Object obj in pending_destroys.ToArray()) {
+				pending_destroys.Remove(obj);
+				destroyNow(obj);
 			}
 		}
 
@@ -231,20 +225,20 @@ namespace UnityEngine {
 
 		#region Scenes
 		internal static SceneData loadSceneNow(string name, LoadSceneMode mode) {
-			if (!registered_scenes.TryGetValue(name, out var reg)) {
+			if (!registered_scenes.TryGetValue(name, out Action build)) {
 				Debug.LogError($"Scene '{name}' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
 				return null;
 			}
 			if (mode == LoadSceneMode.Single) {
 				foreach (SceneData old in loaded_scenes.ToArray()) unloadSceneNow(old);
 			}
-			SceneData scene = new SceneData(name, reg.index);
+			SceneData scene = new SceneData(name);
 			loaded_scenes.Add(scene);
 			if (mode == LoadSceneMode.Single || active_scene == null) active_scene = scene;
 			SceneData outer = building_scene;
 			building_scene = scene;
 			try {
-				reg.build?.Invoke();
+				build?.Invoke();
 			}
 			finally {
 				building_scene = outer;
@@ -270,22 +264,21 @@ namespace UnityEngine {
 
 		private static void runSceneOperations() {
 			foreach (var load in pending_loads.ToArray()) {
-				if (load.op != null && !load.op.allowSceneActivation) continue;
 				pending_loads.Remove(load);
 				loadSceneNow(load.name, load.mode);
-				if (load.op != null) load.op.finish();
+				if (load.op != null) load.op.isDone = true;
 			}
 			foreach (var unload in pending_unloads.ToArray()) {
 				pending_unloads.Remove(unload);
 				SceneData scene = loaded_scenes.FirstOrDefault(s => s.name == unload.name);
 				if (scene != null) unloadSceneNow(scene);
-				unload.op.finish();
+				unload.op.isDone = true;
 			}
 		}
 		#endregion
 
 		#region Play
-		private static IEnumerable<MethodInfo> initializeMethods(Func<RuntimeInitializeLoadType, bool> which) {
+		private static IEnumerable<MethodInfo> initializeMethods(RuntimeInitializeLoadType when) {
 			try { Assembly.Load("Game"); } catch (Exception) { }
 			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies()) {
 				if (asm != typeof(Engine).Assembly && !asm.GetReferencedAssemblies().Any(a => a.Name == "UnityEngine")) continue;
@@ -294,14 +287,14 @@ namespace UnityEngine {
 				foreach (Type t in types) {
 					foreach (MethodInfo m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 						var attr = m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>();
-						if (attr != null && which(attr.loadType)) yield return m;
+						if (attr != null && attr.loadType == when) yield return m;
 					}
 				}
 			}
 		}
 
-		private static void runInitializeMethods(Func<RuntimeInitializeLoadType, bool> which) {
-			foreach (MethodInfo m in initializeMethods(which).ToArray()) {
+		private static void runInitializeMethods(RuntimeInitializeLoadType when) {
+			foreach (MethodInfo m in initializeMethods(when).ToArray()) {
 				try { m.Invoke(null, null); }
 				catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
 			}
@@ -310,9 +303,9 @@ namespace UnityEngine {
 		internal static void play(string sceneName) {
 			playing = true;
 			// The editor's open scene is named active before anything loads.
-			active_scene = new SceneData(sceneName, registered_scenes.TryGetValue(sceneName, out var reg) ? reg.index : -1);
+			active_scene = new SceneData(sceneName);
 			SceneData open_scene = active_scene;
-			runInitializeMethods(t => t == RuntimeInitializeLoadType.SubsystemRegistration || t == RuntimeInitializeLoadType.AfterAssembliesLoaded || t == RuntimeInitializeLoadType.BeforeSplashScreen || t == RuntimeInitializeLoadType.BeforeSceneLoad);
+			runInitializeMethods(RuntimeInitializeLoadType.BeforeSceneLoad);
 			if (pending_loads.Count == 0 && !quit_requested) {
 				if (active_scene == open_scene) active_scene = null;
 				loadSceneNow(sceneName, LoadSceneMode.Single);
@@ -321,7 +314,7 @@ namespace UnityEngine {
 				if (active_scene == open_scene) active_scene = null;
 				runSceneOperations();
 			}
-			runInitializeMethods(t => t == RuntimeInitializeLoadType.AfterSceneLoad);
+			runInitializeMethods(RuntimeInitializeLoadType.AfterSceneLoad);
 		}
 
 		internal static void frame() {
@@ -347,7 +340,7 @@ namespace UnityEngine {
 
 	// Not Unity API: what the example program and the tests call to act as the engine and editor.
 	public static partial class EngineHost {
-		public static void registerScene(string name, int buildIndex, Action build) => Engine.registered_scenes[name] = (buildIndex, build);
+		public static void registerScene(string name, int buildIndex, Action build) => Engine.registered_scenes[name] = build;
 
 		// A prefab asset: objects made in build belong to no scene, get no messages and are found by
 		// no Find; Instantiate makes live copies.

@@ -11,9 +11,8 @@ namespace UnityEngine {
 		internal SceneData scene_data;
 		internal bool is_asset;
 		internal bool dont_destroy_on_load;
-		[SerializeField] private bool m_IsActive = true;
-		[SerializeField] private string m_Tag = "Untagged";
-		[SerializeField] private int m_Layer;
+		[SerializeField] private bool active_self = true;
+		[SerializeField] private int layer_index;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, new Type[0]) { }
@@ -29,10 +28,10 @@ namespace UnityEngine {
 		}
 
 		public Transform transform => (Transform) components[0];
-		public string tag { get => m_Tag; set => m_Tag = value; }
-		public int layer { get => m_Layer; set => m_Layer = value; }
-		public bool activeSelf => m_IsActive;
-		public bool activeInHierarchy => m_IsActive && !is_destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public string tag { set { } } // nothing reads a tag back
+		public int layer { get => layer_index; set => layer_index = value; }
+		public bool activeSelf => active_self;
+		public bool activeInHierarchy => active_self && !is_destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public Scene scene => new Scene(transform.root.gameObject.scene_data);
 
 		// Whether the object takes part in play: in a loaded scene, not an asset, not being built.
@@ -44,9 +43,9 @@ namespace UnityEngine {
 		}
 
 		public void SetActive(bool value) {
-			if (m_IsActive == value) return;
+			if (active_self == value) return;
 			bool was = activeInHierarchy;
-			m_IsActive = value;
+			active_self = value;
 			if (!IsLive) return;
 			bool now = activeInHierarchy;
 			if (!was && now) Engine.activateHierarchy(this);
@@ -56,11 +55,10 @@ namespace UnityEngine {
 		public T AddComponent<T>() where T : Component => (T) AddComponent(typeof(T));
 		public Component AddComponent(Type type) {
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true)) {
-				foreach (Type needed in new[] { req.m_Type0, req.m_Type1, req.m_Type2 }) {
-					if (needed != null && needed != type && !needed.IsAbstract && GetComponent(needed) == null && !Engine.adding.Contains(needed)) {
-						Engine.adding.Add(type);
-						try { AddComponent(needed); } finally { Engine.adding.Remove(type); }
-					}
+				Type needed = req.required;
+				if (GetComponent(needed) == null && !Engine.adding.Contains(needed)) {
+					Engine.adding.Add(type);
+					try { AddComponent(needed); } finally { Engine.adding.Remove(type); }
 				}
 			}
 			if (type == typeof(RectTransform) && !(components[0] is RectTransform)) {
@@ -93,13 +91,6 @@ namespace UnityEngine {
 		public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => hierarchy(includeInactive).SelectMany(go => go.GetComponents<T>()).ToArray();
-		public T GetComponentInParent<T>() {
-			for (Transform t = transform; t != null; t = t.parent) {
-				T found = t.gameObject.GetComponent<T>();
-				if (found != null) return found;
-			}
-			return default;
-		}
 
 		public static GameObject Find(string name) => Engine.liveObjects().FirstOrDefault(go => go.activeInHierarchy && go.name == name);
 	}

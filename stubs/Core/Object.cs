@@ -9,13 +9,13 @@ namespace UnityEngine {
 		private static int next_instance_id = 1;
 		private readonly int instance_id;
 		internal bool is_destroyed;
-		[SerializeField] private string m_Name = "";
+		[SerializeField] private string object_name = "";
 
 		public Object() {
 			instance_id = next_instance_id++;
 		}
 
-		public virtual string name { get => m_Name; set => m_Name = value ?? ""; }
+		public virtual string name { get => object_name; set => object_name = value ?? ""; }
 		public int GetInstanceID() => instance_id;
 
 		public override string ToString() => $"{name} ({GetType().FullName})";
@@ -31,10 +31,8 @@ namespace UnityEngine {
 		}
 		public static bool operator !=(Object a, Object b) => !(a == b);
 
-		public static void Destroy(Object obj) => Destroy(obj, 0f);
-		public static void Destroy(Object obj, float t) {
-			if (!isAlive(obj)) return;
-			Engine.scheduleDestroy(obj, t);
+		public static void Destroy(Object obj) {
+			if (isAlive(obj) && !Engine.pending_destroys.Contains(obj)) Engine.pending_destroys.Add(obj);
 		}
 		public static void DestroyImmediate(Object obj) {
 			if (isAlive(obj)) Engine.destroyNow(obj);
@@ -46,12 +44,11 @@ namespace UnityEngine {
 			go.transform.root.gameObject.dont_destroy_on_load = true;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object => (T) Cloner.instantiate(original, null, null, null, false);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T) Cloner.instantiate(original, parent, null, null, false);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T) Cloner.instantiate(original, null, position, rotation, false);
+		public static T Instantiate<T>(T original) where T : Object => (T) Cloner.instantiate(original, null, null, null);
+		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T) Cloner.instantiate(original, parent, null, null);
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T) Cloner.instantiate(original, null, position, rotation);
 
-		public static T FindObjectOfType<T>() => FindObjectOfType<T>(false);
-		public static T FindObjectOfType<T>(bool includeInactive) => findAll(typeof(T), includeInactive).OfType<T>().FirstOrDefault();
+		public static T FindObjectOfType<T>() => findAll(typeof(T), false).OfType<T>().FirstOrDefault();
 		public static Object FindObjectOfType(Type type) => findAll(type, false).FirstOrDefault();
 		public static T[] FindObjectsOfType<T>() => FindObjectsOfType<T>(false);
 		public static T[] FindObjectsOfType<T>(bool includeInactive) => findAll(typeof(T), includeInactive).OfType<T>().ToArray();

@@ -4,29 +4,23 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public static class Time {
-		public const float STEP = 0.02f;
-		private static int frame_count;
-		public static float timeScale { get; set; } = 1f;
-		public static float deltaTime => STEP * timeScale;
+		private const float STEP = 0.02f;
+		public static float deltaTime => STEP;
 		public static float unscaledDeltaTime => STEP;
-		public static float fixedDeltaTime { get; set; } = STEP;
+		public static float fixedDeltaTime => STEP;
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static int frameCount => frame_count;
+		public static int frameCount { get; private set; }
 		internal static void advance() {
-			time += deltaTime;
-			unscaledTime += STEP;
-			frame_count++;
+			time += STEP;
+			frameCount++;
 		}
 		internal static void reset() {
-			time = unscaledTime = 0f;
-			frame_count = 0;
-			timeScale = 1f;
-			fixedDeltaTime = STEP;
+			time = 0f;
+			frameCount = 0;
 		}
 	}
 
-	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+	public enum LogType { Error, Warning, Log, Exception }
 
 	public static class Debug {
 		private static void write(LogType type, string text) {
@@ -54,8 +48,7 @@ namespace UnityEngine {
 		public static event Action onBeforeRender;
 		public static bool isPlaying => Engine.playing;
 
-		public static void Quit() => Quit(0);
-		public static void Quit(int exitCode) {
+		public static void Quit() {
 			if (Engine.quit_requested) return;
 			if (wantsToQuit != null) {
 				foreach (Func<bool> ask in wantsToQuit.GetInvocationList()) {
@@ -80,7 +73,6 @@ namespace UnityEngine {
 	}
 
 	public static class Resources {
-		public static T Load<T>(string path) where T : Object => Load(path) as T;
-		public static Object Load(string path) => Engine.resources.TryGetValue(path.Replace('\\', '/'), out Object asset) && asset ? asset : null;
+		public static T Load<T>(string path) where T : Object => Engine.resources.TryGetValue(path.Replace('\\', '/'), out Object asset) && asset ? asset as T : null;
 	}
 }

@@ -7,33 +7,27 @@ using System.Linq;
 namespace UnityEngine.SceneManagement {
 	internal class SceneData {
 		internal readonly string name;
-		internal readonly int build_index;
 		internal readonly List<GameObject> roots = new List<GameObject>();
 		internal bool awake;
-		internal SceneData(string name, int buildIndex) {
+		internal SceneData(string name) {
 			this.name = name;
-			build_index = buildIndex;
 		}
 	}
 
-	public enum LoadSceneMode { Single = 0, Additive = 1 }
+	public enum LoadSceneMode { Single, Additive }
 
-	public struct Scene : IEquatable<Scene> {
+	public struct Scene {
 		internal readonly SceneData data;
 		internal Scene(SceneData data) {
 			this.data = data;
 		}
 		public string name => data?.name;
 		public bool isLoaded => data != null && data.awake && Engine.loaded_scenes.Contains(data);
-		public int handle => data?.GetHashCode() ?? 0;
 		public bool IsValid() => data != null;
 		public GameObject[] GetRootGameObjects() {
 			if (!isLoaded) throw new ArgumentException("The scene is not loaded.");
 			return data.roots.Where(go => !go.is_destroyed).ToArray();
 		}
-		public bool Equals(Scene other) => data == other.data;
-		public override bool Equals(object obj) => obj is Scene s && Equals(s);
-		public override int GetHashCode() => handle;
 	}
 
 	public static class SceneManager {
@@ -73,16 +67,7 @@ namespace UnityEngine.SceneManagement {
 }
 
 namespace UnityEngine {
-	public class YieldInstruction { }
-
-	public class AsyncOperation : YieldInstruction {
-		private bool done;
-		public bool isDone => done;
-		public bool allowSceneActivation { get; set; } = true;
-		public event Action<AsyncOperation> completed;
-		internal void finish() {
-			done = true;
-			completed?.Invoke(this);
-		}
+	public class AsyncOperation {
+		public bool isDone { get; internal set; }
 	}
 }

@@ -17,7 +17,7 @@ namespace UnityEngine {
 			for (Type t = type; t != null && t != typeof(object); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (f.IsInitOnly || f.IsNotSerialized) continue;
-					if (f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.IsDefined(typeof(SerializeReference), true)) fields.Add(f);
+					if (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) fields.Add(f);
 				}
 			}
 			return field_cache[type] = fields.ToArray();
@@ -84,7 +84,7 @@ namespace UnityEngine {
 	}
 
 	internal static class Cloner {
-		internal static Object instantiate(Object original, Transform parent, Vector3? position, Quaternion? rotation, bool worldSpace) {
+		internal static Object instantiate(Object original, Transform parent, Vector3? position, Quaternion? rotation) {
 			if (ReferenceEquals(original, null) || original.is_destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
 			if (original is ScriptableObject so) {
 				ScriptableObject copy = (ScriptableObject) Activator.CreateInstance(so.GetType(), true);
@@ -106,10 +106,6 @@ namespace UnityEngine {
 			if (parent != null) {
 				t.parent_transform = parent;
 				parent.children.Add(t);
-				if (worldSpace) {
-					t.position = world_position;
-					t.rotation = world_rotation;
-				}
 			}
 			else {
 				root.scene_data = Engine.sceneForNewObjects();

@@ -11,13 +11,13 @@ namespace UnityEngine.Events {
 
 	[Serializable]
 	internal sealed class PersistentCall {
-		[SerializeField] internal Object m_Target;
-		[SerializeField] internal string m_MethodName;
+		[SerializeField] internal Object target;
+		[SerializeField] internal string method_name;
 	}
 
 	[Serializable]
 	public abstract class UnityEventBase {
-		[SerializeField] private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+		[SerializeField] private List<PersistentCall> persistent_calls = new List<PersistentCall>();
 		// Runtime listeners are not serialized: a copy starts without them, as in Unity.
 		private protected readonly List<Delegate> listeners = new List<Delegate>();
 		private protected abstract Type[] argumentTypes { get; }
@@ -36,16 +36,16 @@ namespace UnityEngine.Events {
 
 		internal void addPersistent(Object target, string methodName) {
 			if (target == null || find(target.GetType(), methodName) == null) throw new ArgumentException($"{target} has no method {methodName} taking the event's argument or nothing");
-			m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName });
+			persistent_calls.Add(new PersistentCall { target = target, method_name = methodName });
 		}
 
 		// Persistent calls first, then runtime ones; a listener's exception goes to the invoker.
 		private protected void invokePersistent(object[] args) {
-			foreach (PersistentCall call in m_PersistentCalls.ToArray()) {
-				if (!call.m_Target) continue;
-				MethodInfo m = find(call.m_Target.GetType(), call.m_MethodName);
+			foreach (PersistentCall call in persistent_calls.ToArray()) {
+				if (!call.target) continue;
+				MethodInfo m = find(call.target.GetType(), call.method_name);
 				try {
-					m?.Invoke(call.m_Target, m.GetParameters().Length == 0 ? null : args);
+					m?.Invoke(call.target, m.GetParameters().Length == 0 ? null : args);
 				}
 				catch (TargetInvocationException e) {
 					ExceptionDispatchInfo.Capture(e.InnerException ?? e).Throw();

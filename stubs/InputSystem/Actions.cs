@@ -6,67 +6,64 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine.InputSystem {
-	public enum InputActionType { Value, Button, PassThrough }
-	public enum InputActionPhase { Disabled, Waiting, Started, Performed, Canceled }
+	public enum InputActionType { Value, Button }
 
 	// The maps' enabled state and the actions in progress live in the asset. Unity gives a PlayerInput
 	// its own copy of an asset that another live PlayerInput already uses; PlayerInput does the same
 	// here, so the one live PlayerInput of a shared asset uses that asset itself.
 	public class InputActionAsset : ScriptableObject {
-		[SerializeField] private List<InputActionMap> m_ActionMaps = new List<InputActionMap>();
+		[SerializeField] private List<InputActionMap> maps = new List<InputActionMap>();
 
-		public IReadOnlyList<InputActionMap> actionMaps => m_ActionMaps;
+		public IReadOnlyList<InputActionMap> actionMaps => maps;
 
 		// A copy made by Instantiate gets its back references here.
 		private void OnEnable() {
-			foreach (InputActionMap map in m_ActionMaps) map.link(this);
+			foreach (InputActionMap map in maps) map.link(this);
 		}
 
 		public InputActionMap AddActionMap(string name) {
 			InputActionMap map = new InputActionMap(name);
-			m_ActionMaps.Add(map);
+			maps.Add(map);
 			map.link(this);
 			return map;
 		}
 
 		public InputActionMap FindActionMap(string nameOrId, bool throwIfNotFound = false) {
-			InputActionMap found = m_ActionMaps.FirstOrDefault(m => string.Equals(m.name, nameOrId, StringComparison.OrdinalIgnoreCase));
+			InputActionMap found = maps.FirstOrDefault(m => string.Equals(m.name, nameOrId, StringComparison.OrdinalIgnoreCase));
 			if (found == null && throwIfNotFound) throw new ArgumentException($"Cannot find action map '{nameOrId}' in '{this}'", nameof(nameOrId));
 			return found;
 		}
 
 		public void Disable() {
-			foreach (InputActionMap map in m_ActionMaps) map.Disable();
+			foreach (InputActionMap map in maps) map.Disable();
 		}
 	}
 
 	[Serializable]
 	public sealed class InputActionMap {
-		[SerializeField] private string m_Name;
-		[SerializeField] private List<InputAction> m_Actions = new List<InputAction>();
+		[SerializeField] private string map_name;
+		[SerializeField] private List<InputAction> action_list = new List<InputAction>();
 		private bool is_enabled;
 		internal int enabled_step;
 
 		public InputActionMap() { }
 		public InputActionMap(string name) {
-			m_Name = name;
+			map_name = name;
 		}
 
-		public string name => m_Name;
+		public string name => map_name;
 		public InputActionAsset asset { get; private set; }
-		public IReadOnlyList<InputAction> actions => m_Actions;
+		public IReadOnlyList<InputAction> actions => action_list;
 		public bool enabled => is_enabled;
-		public override string ToString() => asset != null ? $"{asset.name}:{m_Name}" : m_Name;
 
 		internal void link(InputActionAsset owner) {
 			asset = owner;
-			foreach (InputAction action in m_Actions) action.actionMap = this;
+			foreach (InputAction action in action_list) action.actionMap = this;
 		}
 
-		public InputAction AddAction(string name, InputActionType type = InputActionType.Value, string binding = null) {
+		public InputAction AddAction(string name, InputActionType type) {
 			InputAction action = new InputAction(name, type) { actionMap = this };
-			m_Actions.Add(action);
-			if (binding != null) action.AddBinding(binding);
+			action_list.Add(action);
 			return action;
 		}
 
@@ -82,21 +79,21 @@ namespace UnityEngine.InputSystem {
 			if (!is_enabled) return;
 			is_enabled = false;
 			InputEngine.enabled_maps.Remove(this);
-			foreach (InputAction action in m_Actions.ToArray()) action.cancel();
+			foreach (InputAction action in action_list.ToArray()) action.cancel();
 		}
 
 		// Nothing rebinds keys here, so there are no overrides to remove.
 		public void RemoveAllBindingOverrides() { }
 
 		internal void update() {
-			foreach (InputAction action in m_Actions.ToArray()) {
+			foreach (InputAction action in action_list.ToArray()) {
 				if (is_enabled) action.update();
 			}
 		}
 
 		internal void forget() {
 			is_enabled = false;
-			foreach (InputAction action in m_Actions) action.forget();
+			foreach (InputAction action in action_list) action.forget();
 		}
 	}
 
@@ -136,47 +133,44 @@ namespace UnityEngine.InputSystem {
 
 		public struct CallbackContext {
 			private readonly object value;
-			internal CallbackContext(InputAction action, InputActionPhase phase, object value) {
+			internal CallbackContext(InputAction action, bool performed, object value) {
 				this.action = action;
-				this.phase = phase;
+				this.performed = performed;
 				this.value = value;
 			}
 
 			public InputAction action { get; }
-			public InputActionPhase phase { get; }
-			public bool performed => phase == InputActionPhase.Performed;
+			public bool performed { get; }
 			public TValue ReadValue<TValue>() where TValue : struct => read<TValue>(action, value);
 		}
 
-		[SerializeField] private string m_Name;
-		[SerializeField] private InputActionType m_Type;
-		[SerializeField] private string m_Id = Guid.NewGuid().ToString();
-		[SerializeField] private List<Binding> m_Bindings = new List<Binding>();
+		[SerializeField] private string action_name;
+		[SerializeField] private InputActionType action_type;
+		[SerializeField] private string action_id = Guid.NewGuid().ToString();
+		[SerializeField] private List<Binding> bindings = new List<Binding>();
 		private bool in_progress;
 		private object value; // the value last reported; null when not in progress
 
 		public InputAction() { }
 		internal InputAction(string name, InputActionType type) {
-			m_Name = name;
-			m_Type = type;
+			action_name = name;
+			action_type = type;
 		}
 
-		public string name => m_Name;
-		public Guid id => new Guid(m_Id);
+		public string name => action_name;
+		public Guid id => new Guid(action_id);
 		public InputActionMap actionMap { get; internal set; }
-		public event Action<CallbackContext> started, performed, canceled;
-		public override string ToString() => $"{actionMap?.name}/{m_Name}";
+		public override string ToString() => $"{actionMap?.name}/{action_name}";
 
 		// Binding paths: "<Keyboard>/w", "<Keyboard>/space", "<Mouse>/leftButton", ...
-		public void AddBinding(string path) => m_Bindings.Add(new Binding { parts = { "" }, keys = { InputEngine.keyOf(path) } });
+		public void AddBinding(string path) => bindings.Add(new Binding { parts = { "" }, keys = { InputEngine.keyOf(path) } });
 
 		// "2DVector" (parts Up, Down, Left, Right; diagonals normalized) or "1DAxis" (Negative, Positive).
 		public CompositeSyntax AddCompositeBinding(string composite) {
 			string kind = composite.ToLowerInvariant();
-			kind = kind == "dpad" ? "2dvector" : kind == "axis" ? "1daxis" : kind;
 			if (kind != "2dvector" && kind != "1daxis") throw new ArgumentException($"Unknown composite '{composite}'");
 			Binding binding = new Binding { composite = kind };
-			m_Bindings.Add(binding);
+			bindings.Add(binding);
 			return new CompositeSyntax(binding);
 		}
 
@@ -190,8 +184,8 @@ namespace UnityEngine.InputSystem {
 
 		// The binding actuated most wins, as in Unity's conflict resolution.
 		private object evaluate(HashSet<string> down) {
-			object best = m_Bindings.Any(b => b.composite == "2dvector") ? Vector2.zero : (object) 0f;
-			foreach (Binding binding in m_Bindings) {
+			object best = bindings.Any(b => b.composite == "2dvector") ? Vector2.zero : (object) 0f;
+			foreach (Binding binding in bindings) {
 				object v = binding.read(down);
 				if (magnitude(v) > magnitude(best)) best = v;
 			}
@@ -202,21 +196,21 @@ namespace UnityEngine.InputSystem {
 		// enabled); a value action calls back whenever its value changes, canceled at zero.
 		internal void update() {
 			object now = evaluate(InputEngine.down);
-			bool button = m_Type == InputActionType.Button;
+			bool button = action_type == InputActionType.Button;
 			if (magnitude(now) < (button ? 0.5f : 1e-6f)) cancel();
 			else if (button ? !in_progress && magnitude(evaluate(InputEngine.was_down)) < 0.5f : !now.Equals(value)) {
 				bool starting = !in_progress;
 				in_progress = true;
 				value = now;
-				if (starting) fire(InputActionPhase.Started);
-				if (in_progress) fire(InputActionPhase.Performed);
+				if (starting) fire(false);
+				if (in_progress) fire(true);
 			}
 		}
 
 		internal void cancel() {
 			if (!in_progress) return;
 			forget();
-			fire(InputActionPhase.Canceled);
+			fire(false);
 		}
 
 		internal void forget() {
@@ -224,10 +218,9 @@ namespace UnityEngine.InputSystem {
 			value = null;
 		}
 
-		// The action's own callbacks, then the PlayerInputs that use its asset.
-		private void fire(InputActionPhase phase) {
-			CallbackContext context = new CallbackContext(this, phase, value);
-			InputEngine.call(phase == InputActionPhase.Started ? started : phase == InputActionPhase.Performed ? performed : canceled, context);
+		// Started and canceled are not performed. The PlayerInputs that use its asset get it.
+		private void fire(bool performed) {
+			CallbackContext context = new CallbackContext(this, performed, value);
 			InputActionAsset asset = actionMap?.asset;
 			if (asset == null) return;
 			foreach (PlayerInput player in InputEngine.players.ToArray()) {

@@ -4,7 +4,7 @@
 using System;
 
 namespace UnityEngine {
-	public enum KeyCode { Space = 32 }
+	public enum KeyCode { Space }
 
 	public static class Input {
 		public static bool GetKeyDown(KeyCode key) => throw new InvalidOperationException("You are trying to read Input using the UnityEngine.Input class, but you have switched active Input handling to Input System package in Player Settings.");

@@ -9,89 +9,85 @@ namespace UnityEngine.InputSystem {
 	public class PlayerInput : MonoBehaviour {
 		[Serializable]
 		public class ActionEvent : UnityEvent<InputAction.CallbackContext> {
-			[SerializeField] private string m_ActionId;
-			[SerializeField] private string m_ActionName;
+			[SerializeField] internal string action_id;
 
 			public ActionEvent() { }
 			public ActionEvent(InputAction action) {
-				m_ActionId = action.id.ToString();
-				m_ActionName = action.ToString();
+				action_id = action.id.ToString();
 			}
-
-			public string actionId => m_ActionId;
 		}
 
 		[Serializable] public class ControlsChangedEvent : UnityEvent<PlayerInput> { }
 		[Serializable] public class DeviceLostEvent : UnityEvent<PlayerInput> { }
 		[Serializable] public class DeviceRegainedEvent : UnityEvent<PlayerInput> { }
 
-		[SerializeField] private InputActionAsset m_Actions;
-		[SerializeField] private string m_DefaultControlScheme;
-		[SerializeField] private string m_DefaultActionMap;
-		[SerializeField] private ActionEvent[] m_ActionEvents = new ActionEvent[0];
-		[SerializeField] private ControlsChangedEvent m_ControlsChangedEvent = new ControlsChangedEvent();
-		[SerializeField] private DeviceLostEvent m_DeviceLostEvent = new DeviceLostEvent();
-		[SerializeField] private DeviceRegainedEvent m_DeviceRegainedEvent = new DeviceRegainedEvent();
-		private InputActionMap m_CurrentActionMap;
-		private string m_CurrentControlScheme;
+		[SerializeField] private InputActionAsset action_asset;
+		[SerializeField] private string default_scheme;
+		[SerializeField] private string default_map;
+		[SerializeField] private ActionEvent[] action_events = new ActionEvent[0];
+		[SerializeField] private ControlsChangedEvent controls_changed = new ControlsChangedEvent();
+		[SerializeField] private DeviceLostEvent device_lost = new DeviceLostEvent();
+		[SerializeField] private DeviceRegainedEvent device_regained = new DeviceRegainedEvent();
+		private InputActionMap current_map;
+		private string current_scheme;
 
 		private bool live => InputEngine.players.Contains(this);
 
 		public InputActionAsset actions {
-			get => m_Actions;
+			get => action_asset;
 			set {
 				bool was_live = live;
 				if (was_live) OnDisable();
-				m_Actions = value;
-				m_CurrentActionMap = null;
+				action_asset = value;
+				current_map = null;
 				if (was_live) OnEnable();
 			}
 		}
-		public string defaultActionMap { get => m_DefaultActionMap; set => m_DefaultActionMap = value; }
-		public string defaultControlScheme { get => m_DefaultControlScheme; set => m_DefaultControlScheme = value; }
-		public string currentControlScheme => m_CurrentControlScheme;
-		public ActionEvent[] actionEvents { get => m_ActionEvents; set => m_ActionEvents = value ?? new ActionEvent[0]; }
-		public ControlsChangedEvent controlsChangedEvent => m_ControlsChangedEvent;
-		public DeviceLostEvent deviceLostEvent => m_DeviceLostEvent;
-		public DeviceRegainedEvent deviceRegainedEvent => m_DeviceRegainedEvent;
+		public string defaultActionMap { set => default_map = value; }
+		public string defaultControlScheme { set => default_scheme = value; }
+		public string currentControlScheme => current_scheme;
+		public ActionEvent[] actionEvents { set => action_events = value ?? new ActionEvent[0]; }
+		public ControlsChangedEvent controlsChangedEvent => controls_changed;
+		public DeviceLostEvent deviceLostEvent => device_lost;
+		public DeviceRegainedEvent deviceRegainedEvent => device_regained;
 		// While enabled it has a user paired with the keyboard and the mouse.
 		public InputUser user => live ? new InputUser(Keyboard.current, Mouse.current) : default;
 
 		// Disables the old map (its actions in progress are canceled) and enables the new one.
 		public InputActionMap currentActionMap {
-			get => m_CurrentActionMap;
+			get => current_map;
 			set {
-				InputActionMap old = m_CurrentActionMap;
-				m_CurrentActionMap = null;
+				InputActionMap old = current_map;
+				current_map = null;
 				old?.Disable();
-				m_CurrentActionMap = value;
+				current_map = value;
 				value?.Enable();
 			}
 		}
 
 		public void ActivateInput() {
-			if (m_CurrentActionMap != null || m_Actions == null || string.IsNullOrEmpty(m_DefaultActionMap)) {
-				m_CurrentActionMap?.Enable();
+			if (current_map != null || action_asset == null || string.IsNullOrEmpty(default_map)) {
+				current_map?.Enable();
 				return;
 			}
-			currentActionMap = m_Actions.FindActionMap(m_DefaultActionMap);
-			if (m_CurrentActionMap == null) Debug.LogError($"Cannot find action map '{m_DefaultActionMap}' in actions '{m_Actions}'");
+			currentActionMap = action_asset.FindActionMap(default_map);
+			if (current_map == null) Debug.LogError($"Cannot find action map '{default_map}' in actions '{action_asset}'");
 		}
 
-		public void DeactivateInput() => m_CurrentActionMap?.Disable();
+		public void DeactivateInput() => current_map?.Disable();
 
 		public bool SwitchCurrentControlScheme(string controlScheme, params InputDevice[] devices) {
-			if (controlScheme == m_CurrentControlScheme) return true;
-			m_CurrentControlScheme = controlScheme;
-			m_ControlsChangedEvent.Invoke(this);
+			if (controlScheme == current_scheme) return true;
+			current_scheme = controlScheme;
+			controls_changed.Invoke(this);
 			return true;
 		}
 
 		private void OnEnable() {
 			if (live) return;
-			if (m_Actions != null && InputEngine.players.Any(p => p.m_Actions == m_Actions)) m_Actions = Instantiate(m_Actions);
+			if (action_asset != null && InputEngine.players.Any(p => p.action_asset == action_asset)) action_asset = Instantiate(action_asset);
 			InputEngine.players.Add(this);
-			m_CurrentControlScheme = m_DefaultControlScheme;
+			current_scheme = default_scheme;
 			ActivateInput();
 		}
 
@@ -103,8 +99,8 @@ namespace UnityEngine.InputSystem {
 
 		internal void relay(InputAction.CallbackContext context) {
 			string id = context.action.id.ToString();
-			foreach (ActionEvent actionEvent in m_ActionEvents.ToArray()) {
-				if (actionEvent.actionId == id) actionEvent.Invoke(context);
+			foreach (ActionEvent actionEvent in action_events.ToArray()) {
+				if (actionEvent.action_id == id) actionEvent.Invoke(context);
 			}
 		}
 	}

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum LeanTweenType { notUsed, linear, easeInExpo }
+public enum LeanTweenType { linear, easeInExpo }
 
 public class LTDescr {
 	private static int next_id = 1;

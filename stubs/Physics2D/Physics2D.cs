@@ -4,10 +4,9 @@ using System.Linq;
 
 namespace UnityEngine {
 	public class Collider2D : Behaviour {
-		[SerializeField] private bool m_IsTrigger;
-		[SerializeField] private Vector2 m_Offset;
+		[SerializeField] private bool is_trigger;
 
-		public bool isTrigger { get => m_IsTrigger; set => m_IsTrigger = value; }
+		public bool isTrigger { get => is_trigger; set => is_trigger = value; }
 		internal virtual Vector2 shapeSize => Vector2.zero;
 
 		// The world box around the shape's four corners (moved by the transform), flat at its z.
@@ -15,7 +14,7 @@ namespace UnityEngine {
 			get {
 				Vector2 h = shapeSize * 0.5f, min = Vector2.positiveInfinity, max = Vector2.negativeInfinity;
 				foreach (Vector2 corner in new[] { -h, h, new Vector2(h.x, -h.y), new Vector2(-h.x, h.y) }) {
-					Vector2 p = transform.TransformPoint(m_Offset + corner);
+					Vector2 p = transform.TransformPoint(corner);
 					min = Vector2.Min(min, p);
 					max = Vector2.Max(max, p);
 				}
@@ -28,9 +27,9 @@ namespace UnityEngine {
 	}
 
 	public class BoxCollider2D : Collider2D {
-		[SerializeField] private Vector2 m_Size = Vector2.one;
-		public Vector2 size { get => m_Size; set => m_Size = value; }
-		internal override Vector2 shapeSize => m_Size;
+		[SerializeField] private Vector2 box_size = Vector2.one;
+		public Vector2 size { set => box_size = value; }
+		internal override Vector2 shapeSize => box_size;
 	}
 
 	// Each frame: the pairs of enabled colliders on active live objects, one of them a trigger, whose

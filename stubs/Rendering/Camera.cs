@@ -1,49 +1,34 @@
-// Stand-in for Unity's Camera, Texture, Texture2D, RenderTexture and Gizmos: nothing is drawn; a
-// camera maps world points to screen pixels, textures keep their sizes.
+// Stand-in for Unity's Camera, Texture, Texture2D, RenderTexture and Gizmos: nothing is drawn; an
+// orthographic camera maps world points to screen pixels, textures keep their sizes.
 using System;
 
 namespace UnityEngine {
 	public class Camera : Behaviour {
-		[SerializeField] private Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
-		[SerializeField] private bool m_Orthographic = true; // a 2D project's camera
-		[SerializeField] private float m_OrthographicSize = 5f;
-		[SerializeField] private float m_FieldOfView = 60f;
-		[SerializeField] private RenderTexture m_TargetTexture;
-		private float aspect_set; // 0: the pixel rect's width / height, as Unity until aspect is set
+		[SerializeField] private float orthographic_size = 5f;
+		[SerializeField] private RenderTexture target_texture;
 
-		public Rect rect { get => m_Rect; set => m_Rect = value; }
-		public bool orthographic { get => m_Orthographic; set => m_Orthographic = value; }
+		public Rect rect { get; } = new Rect(0f, 0f, 1f, 1f);
+		// A 2D project's camera: orthographic always.
+		public bool orthographic { set { } }
 		// Half the view height in world units.
-		public float orthographicSize { get => m_OrthographicSize; set => m_OrthographicSize = value; }
-		public RenderTexture targetTexture { get => m_TargetTexture; set => m_TargetTexture = value; }
-		public float aspect { get => aspect_set > 0f ? aspect_set : pixelRect.width / pixelRect.height; set => aspect_set = value; }
+		public float orthographicSize { get => orthographic_size; set => orthographic_size = value; }
+		public RenderTexture targetTexture { get => target_texture; set => target_texture = value; }
 
-		// rect in pixels of the target texture, or of the Screen when there is none.
-		public Rect pixelRect {
-			get {
-				float w = m_TargetTexture != null ? m_TargetTexture.width : Screen.width, h = m_TargetTexture != null ? m_TargetTexture.height : Screen.height;
-				return new Rect(m_Rect.x * w, m_Rect.y * h, m_Rect.width * w, m_Rect.height * h);
-			}
-		}
-
-		// Half the view height at depth z in front of the camera.
-		private float halfHeight(float z) => m_Orthographic ? m_OrthographicSize : z * Mathf.Tan(m_FieldOfView * Mathf.Deg2Rad / 2f);
-
-		// Pixels from the bottom left; the camera's position lands on the rect's centre; z is the depth.
+		// Pixels from the bottom left of the target texture, or of the Screen when there is none (rect
+		// is all of it); the camera's position lands on the centre; z is the depth.
 		public Vector3 WorldToScreenPoint(Vector3 position) {
 			Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-			Rect r = pixelRect;
-			float h = halfHeight(p.z), w = h * aspect;
-			return new Vector3(r.center.x + p.x / w * r.width / 2f, r.center.y + p.y / h * r.height / 2f, p.z);
+			float w = target_texture != null ? target_texture.width : Screen.width, h = target_texture != null ? target_texture.height : Screen.height;
+			float half_h = orthographic_size, half_w = half_h * (w / h);
+			return new Vector3(w / 2f + p.x / half_w * w / 2f, h / 2f + p.y / half_h * h / 2f, p.z);
 		}
 
 		public void Render() { }
 	}
 
 	public class Texture : Object {
-		[SerializeField] private int m_Width, m_Height;
-		public virtual int width { get => m_Width; set => m_Width = value; }
-		public virtual int height { get => m_Height; set => m_Height = value; }
+		public int width { get; private protected set; }
+		public int height { get; private protected set; }
 	}
 
 	public class Texture2D : Texture {

@@ -1,60 +1,55 @@
 // Stand-in for Unity's Grid and Tilemaps (Tilemap, TileBase, Tile): tiles kept by cell, nothing drawn.
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.Tilemaps;
 
 namespace UnityEngine {
-	public class Grid : Behaviour {
-		[SerializeField] private Vector3 m_CellSize = new Vector3(1f, 1f, 0f);
-		public Vector3 cellSize { get => m_CellSize; set => m_CellSize = value; }
-	}
+	public class Grid : Behaviour { }
 }
 
 namespace UnityEngine.Tilemaps {
 	public abstract class TileBase : ScriptableObject { }
 
 	public class Tile : TileBase {
-		[SerializeField] private Sprite m_Sprite;
-		public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
+		public Sprite sprite { set { } } // nothing draws it
 	}
 
 	public sealed class Tilemap : Behaviour {
 		// The tiles by cell in serialized lists, so that Instantiate copies them.
-		[SerializeField] private List<Vector3Int> m_Positions = new List<Vector3Int>();
-		[SerializeField] private List<TileBase> m_Tiles = new List<TileBase>();
+		[SerializeField] private List<Vector3Int> positions = new List<Vector3Int>();
+		[SerializeField] private List<TileBase> tiles = new List<TileBase>();
 		private Dictionary<Vector3Int, int> index; // rebuilt from the lists when null (also in a copy)
-		private Dictionary<Vector3Int, int> cells => index ??= m_Positions.Select((p, i) => (p, i)).ToDictionary(e => e.p, e => e.i);
+		private Dictionary<Vector3Int, int> cells => index ??= positions.Select((p, i) => (p, i)).ToDictionary(e => e.p, e => e.i);
 
-		// The parent Grid's.
-		public Vector3 cellSize => GetComponentInParent<Grid>() is Grid grid ? grid.cellSize : new Vector3(1f, 1f, 0f);
+		// Every Grid's cells are 1 x 1 here.
+		public Vector3 cellSize => new Vector3(1f, 1f, 0f);
 
 		// The cells that hold tiles, max excluded (zero when empty).
 		public BoundsInt cellBounds {
 			get {
-				if (m_Positions.Count == 0) return new BoundsInt();
-				Vector3Int min = m_Positions.Aggregate(Vector3Int.Min), max = m_Positions.Aggregate(Vector3Int.Max);
+				if (positions.Count == 0) return new BoundsInt();
+				Vector3Int min = positions.Aggregate(Vector3Int.Min), max = positions.Aggregate(Vector3Int.Max);
 				return new BoundsInt(min, max - min + Vector3Int.one);
 			}
 		}
 		public Vector3Int origin => cellBounds.position;
 
-		public TileBase GetTile(Vector3Int position) => cells.TryGetValue(position, out int i) ? m_Tiles[i] : null;
+		public TileBase GetTile(Vector3Int position) => cells.TryGetValue(position, out int i) ? tiles[i] : null;
 
 		// A null tile clears the cell.
 		public void SetTile(Vector3Int position, TileBase tile) {
 			if (cells.TryGetValue(position, out int i)) {
 				if (tile != null) {
-					m_Tiles[i] = tile;
+					tiles[i] = tile;
 					return;
 				}
-				m_Positions.RemoveAt(i);
-				m_Tiles.RemoveAt(i);
+				positions.RemoveAt(i);
+				tiles.RemoveAt(i);
 				index = null;
 			}
 			else if (tile != null) {
-				cells[position] = m_Positions.Count;
-				m_Positions.Add(position);
-				m_Tiles.Add(tile);
+				cells[position] = positions.Count;
+				positions.Add(position);
+				tiles.Add(tile);
 			}
 		}
 

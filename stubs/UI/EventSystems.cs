@@ -15,23 +15,16 @@ namespace UnityEngine.EventSystems {
 		protected virtual void Awake() { }
 	}
 
-	public class BaseEventData {
-		protected readonly EventSystem m_EventSystem;
-		public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-	}
-
-	public class PointerEventData : BaseEventData {
+	public class PointerEventData {
 		public Vector2 position;
 		public GameObject pointerEnter;
 		public List<GameObject> hovered = new List<GameObject>();
 		public RaycastResult pointerCurrentRaycast;
-		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+		public PointerEventData(EventSystem eventSystem) { }
 	}
 
 	public struct RaycastResult {
 		public GameObject gameObject;
-		public GraphicRaycaster module;
-		public Vector2 screenPosition;
 	}
 
 	public class EventSystem : UIBehaviour {

@@ -6,18 +6,18 @@ using UnityEngine.UI;
 
 namespace TMPro {
 	public abstract class TMP_Text : MaskableGraphic {
-		[SerializeField] protected string m_text = "";
-		public virtual string text { get => m_text; set => m_text = value ?? ""; }
+		[SerializeField] private string shown_text = "";
+		public string text { get => shown_text; set => shown_text = value ?? ""; }
 	}
 
 	public class TextMeshProUGUI : TMP_Text { }
 
 	public class TMP_InputField : UnityEngine.EventSystems.UIBehaviour {
 		[Serializable] public class SubmitEvent : UnityEvent<string> { }
-		[SerializeField] protected string m_Text = "";
-		[SerializeField] private SubmitEvent m_OnSubmit = new SubmitEvent();
-		public string text { get => m_Text; set => m_Text = value ?? ""; }
-		public SubmitEvent onSubmit { get => m_OnSubmit; set => m_OnSubmit = value; }
+		[SerializeField] private string input_text = "";
+		[SerializeField] private SubmitEvent submit_event = new SubmitEvent();
+		public string text { get => input_text; set => input_text = value ?? ""; }
+		public SubmitEvent onSubmit => submit_event;
 	}
 }
 

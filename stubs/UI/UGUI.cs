@@ -4,21 +4,21 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine {
 	public sealed class CanvasGroup : Behaviour {
-		[SerializeField] private float m_Alpha = 1f;
-		[SerializeField] private bool m_Interactable = true, m_BlocksRaycasts = true;
-		public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
-		public bool interactable { get => m_Interactable; set => m_Interactable = value; }
-		public bool blocksRaycasts { get => m_BlocksRaycasts; set => m_BlocksRaycasts = value; }
+		[SerializeField] private float group_alpha = 1f;
+		[SerializeField] private bool blocks_raycasts = true;
+		public float alpha { get => group_alpha; set => group_alpha = Mathf.Clamp01(value); }
+		public bool interactable { set { } } // no input reaches controls here
+		public bool blocksRaycasts { get => blocks_raycasts; set => blocks_raycasts = value; }
 	}
 }
 
 namespace UnityEngine.UI {
 	[RequireComponent(typeof(RectTransform))]
 	public abstract class Graphic : UIBehaviour {
-		[SerializeField] protected Color m_Color = Color.white;
-		[SerializeField] private bool m_RaycastTarget = true;
-		public virtual Color color { get => m_Color; set => m_Color = value; }
-		public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
+		[SerializeField] private Color graphic_color = Color.white;
+		[SerializeField] private bool raycast_target = true;
+		public Color color { get => graphic_color; set => graphic_color = value; }
+		public bool raycastTarget { get => raycast_target; set => raycast_target = value; }
 		public RectTransform rectTransform => transform as RectTransform ?? GetComponent<RectTransform>();
 
 		// The screen rectangle: transform.position is the pivot point in pixels, size from sizeDelta.
@@ -38,13 +38,12 @@ namespace UnityEngine.UI {
 	}
 
 	public abstract class MaskableGraphic : Graphic {
-		[SerializeField] private bool m_Maskable = true;
-		public bool maskable { get => m_Maskable; set => m_Maskable = value; }
+		public bool maskable { set { } } // nothing masks here
 	}
 
 	public class Image : MaskableGraphic {
-		[SerializeField] private Sprite m_Sprite;
-		public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
+		[SerializeField] private Sprite shown;
+		public Sprite sprite { get => shown; set => shown = value; }
 	}
 
 	// Raycasts the graphics of its canvas: its object and children, without child subtrees that carry
@@ -60,7 +59,7 @@ namespace UnityEngine.UI {
 			if (!go.activeInHierarchy || (go != gameObject && go.GetComponent<GraphicRaycaster>() != null)) return;
 			Graphic g = go.GetComponent<Graphic>();
 			if (g != null && g.isActiveAndEnabled && g.raycastTarget && g.hit(point) && !g.blocked())
-				hits.Add(new RaycastResult { gameObject = go, module = this, screenPosition = point });
+				hits.Add(new RaycastResult { gameObject = go });
 			foreach (Transform child in go.transform) collect(child.gameObject, point, hits);
 		}
 	}
