@@ -81,13 +81,13 @@ namespace UnityEngine {
 			return found;
 		}
 
-		internal static object send(Object target, string name, params object[] args) {
+		internal static void send(Object target, string name, params object[] args) {
 			MethodInfo m = findMessage(target.GetType(), name);
-			if (m == null) return null;
+			if (m == null) return;
 			ParameterInfo[] ps = m.GetParameters();
 			object[] call_args = ps.Length == 0 ? null : ps.Select((p, i) => i < args.Length ? args[i] : p.DefaultValue).ToArray();
 			try {
-				return m.Invoke(target, call_args);
+				m.Invoke(target, call_args);
 			}
 			catch (TargetInvocationException e) {
 				Debug.LogException(e.InnerException ?? e);
@@ -95,7 +95,6 @@ namespace UnityEngine {
 			catch (Exception e) {
 				Debug.LogException(e);
 			}
-			return null;
 		}
 
 		// Sends a message to every started, active and enabled behaviour, in creation order.

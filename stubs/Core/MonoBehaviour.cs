@@ -26,9 +26,8 @@ namespace UnityEngine {
 	}
 
 	public class ScriptableObject : Object {
-		public static T CreateInstance<T>() where T : ScriptableObject => (T) CreateInstance(typeof(T));
-		public static ScriptableObject CreateInstance(Type type) {
-			ScriptableObject so = (ScriptableObject) Activator.CreateInstance(type, true);
+		public static T CreateInstance<T>() where T : ScriptableObject {
+			T so = (T) Activator.CreateInstance(typeof(T), true);
 			Serialization.initSerializedFields(so);
 			so.awake();
 			return so;

@@ -6,12 +6,11 @@ namespace UnityEngine {
 	public static class GUI {
 		internal static readonly List<string> lines = new List<string>();
 		private static readonly Stack<Vector2> offsets = new Stack<Vector2>();
-		public static Color backgroundColor { get; set; } = Color.white;
+		public static Color backgroundColor { set { } } // nothing is drawn
 
 		internal static void beginPass() {
 			lines.Clear();
 			offsets.Clear();
-			backgroundColor = Color.white;
 		}
 		internal static void reset() => beginPass();
 

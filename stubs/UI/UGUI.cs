@@ -7,7 +7,7 @@ namespace UnityEngine {
 		[SerializeField] private float group_alpha = 1f;
 		[SerializeField] private bool blocks_raycasts = true;
 		public float alpha { get => group_alpha; set => group_alpha = Mathf.Clamp01(value); }
-		public bool interactable { set { } } // no input reaches controls here
+		public bool interactable { set { } } // nothing reads it back
 		public bool blocksRaycasts { get => blocks_raycasts; set => blocks_raycasts = value; }
 	}
 }
