@@ -31,7 +31,7 @@ namespace UnityEngine {
 		internal static Coroutine start(MonoBehaviour owner, IEnumerator routine, string name) {
 			if (routine == null) return null;
 			if (!owner.gameObject.activeInHierarchy) {
-				Debug.LogError($"Coroutine couldn't be started because the the game object '{owner.name}' is inactive!");
+				Debug.LogError($"StartCoroutine: '{owner.name}' is inactive, so no coroutine runs on it");
 				return null;
 			}
 			Coroutine co = new Coroutine { owner = owner, routine = routine, method_name = name };

@@ -183,7 +183,7 @@ namespace UnityEngine {
 			}
 			else if (obj is Component comp) {
 				if (comp is Transform) {
-					Debug.LogError("Can't destroy Transform component. If you want to destroy the game object, please call 'Destroy' on the game object instead.");
+					Debug.LogError("Destroy: a Transform goes only with its GameObject");
 					return;
 				}
 				if (comp is Behaviour b) disable(b);
@@ -225,7 +225,7 @@ namespace UnityEngine {
 		#region Scenes
 		internal static SceneData loadSceneNow(string name, LoadSceneMode mode) {
 			if (!registered_scenes.TryGetValue(name, out Action build)) {
-				Debug.LogError($"Scene '{name}' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+				Debug.LogError($"LoadScene: no scene named '{name}' is registered");
 				return null;
 			}
 			if (mode == LoadSceneMode.Single) {

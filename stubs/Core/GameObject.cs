@@ -28,7 +28,7 @@ namespace UnityEngine {
 		}
 
 		public Transform transform => (Transform) components[0];
-		public string tag { set { } } // nothing reads a tag back
+		public string tag { get; set; }
 		public int layer { get => layer_index; set => layer_index = value; }
 		public bool activeSelf => active_self;
 		public bool activeInHierarchy => active_self && !is_destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);

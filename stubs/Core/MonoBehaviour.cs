@@ -11,7 +11,7 @@ namespace UnityEngine {
 		public Coroutine StartCoroutine(string methodName, object value) {
 			MethodInfo m = Engine.findMessage(GetType(), methodName);
 			if (m == null) {
-				Debug.LogError($"Coroutine '{methodName}' couldn't be started!");
+				Debug.LogError($"StartCoroutine: {GetType().Name} has no coroutine method '{methodName}'");
 				return null;
 			}
 			object[] args = m.GetParameters().Length == 0 ? null : new[] { value };

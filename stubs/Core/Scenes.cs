@@ -25,7 +25,7 @@ namespace UnityEngine.SceneManagement {
 		public bool isLoaded => data != null && data.awake && Engine.loaded_scenes.Contains(data);
 		public bool IsValid() => data != null;
 		public GameObject[] GetRootGameObjects() {
-			if (!isLoaded) throw new ArgumentException("The scene is not loaded.");
+			if (!isLoaded) throw new ArgumentException("GetRootGameObjects: the scene is not loaded");
 			return data.roots.Where(go => !go.is_destroyed).ToArray();
 		}
 	}
@@ -36,7 +36,7 @@ namespace UnityEngine.SceneManagement {
 		public static Scene GetActiveScene() => new Scene(Engine.active_scene);
 		public static bool SetActiveScene(Scene scene) {
 			if (!scene.isLoaded) {
-				Debug.LogError($"SceneManager.SetActiveScene failed; scene '{scene.name}' is not loaded and therefore cannot be set active");
+				Debug.LogError($"SetActiveScene: '{scene.name}' is not loaded");
 				return false;
 			}
 			Engine.active_scene = scene.data;
@@ -47,7 +47,7 @@ namespace UnityEngine.SceneManagement {
 		public static void LoadScene(string sceneName, LoadSceneMode mode) => Engine.pending_loads.Add((sceneName, mode, null));
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) {
 			if (!Engine.registered_scenes.ContainsKey(sceneName)) {
-				Debug.LogError($"Scene '{sceneName}' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+				Debug.LogError($"LoadScene: no scene named '{sceneName}' is registered");
 				return null;
 			}
 			AsyncOperation op = new AsyncOperation();
@@ -56,7 +56,7 @@ namespace UnityEngine.SceneManagement {
 		}
 		public static AsyncOperation UnloadSceneAsync(string sceneName) {
 			if (!Engine.loaded_scenes.Any(s => s.name == sceneName)) {
-				Debug.LogError($"Scene to unload is invalid: {sceneName}");
+				Debug.LogError($"UnloadSceneAsync: '{sceneName}' is not loaded");
 				return null;
 			}
 			AsyncOperation op = new AsyncOperation();

@@ -85,7 +85,7 @@ namespace UnityEngine {
 
 	internal static class Cloner {
 		internal static Object instantiate(Object original, Transform parent, Vector3? position, Quaternion? rotation) {
-			if (ReferenceEquals(original, null) || original.is_destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (ReferenceEquals(original, null) || original.is_destroyed) throw new ArgumentException("Instantiate: the original is null or destroyed");
 			if (original is ScriptableObject so) {
 				ScriptableObject copy = (ScriptableObject) Activator.CreateInstance(so.GetType(), true);
 				Serialization.copyFields(so, copy, new Dictionary<Object, Object>());

@@ -30,7 +30,7 @@ namespace UnityEngine.InputSystem {
 
 		public InputActionMap FindActionMap(string nameOrId, bool throwIfNotFound = false) {
 			InputActionMap found = maps.FirstOrDefault(m => string.Equals(m.name, nameOrId, StringComparison.OrdinalIgnoreCase));
-			if (found == null && throwIfNotFound) throw new ArgumentException($"Cannot find action map '{nameOrId}' in '{this}'", nameof(nameOrId));
+			if (found == null && throwIfNotFound) throw new ArgumentException($"No map named '{nameOrId}' in {this}", nameof(nameOrId));
 			return found;
 		}
 
@@ -160,7 +160,6 @@ namespace UnityEngine.InputSystem {
 		public string name => action_name;
 		public Guid id => new Guid(action_id);
 		public InputActionMap actionMap { get; internal set; }
-		public override string ToString() => $"{actionMap?.name}/{action_name}";
 
 		// Binding paths: "<Keyboard>/w", "<Keyboard>/space", "<Mouse>/leftButton", ...
 		public void AddBinding(string path) => bindings.Add(new Binding { parts = { "" }, keys = { InputEngine.keyOf(path) } });

@@ -7,6 +7,6 @@ namespace UnityEngine {
 	public enum KeyCode { Space }
 
 	public static class Input {
-		public static bool GetKeyDown(KeyCode key) => throw new InvalidOperationException("You are trying to read Input using the UnityEngine.Input class, but you have switched active Input handling to Input System package in Player Settings.");
+		public static bool GetKeyDown(KeyCode key) => throw new InvalidOperationException("The legacy Input class is off: this project reads input through the Input System package only.");
 	}
 }

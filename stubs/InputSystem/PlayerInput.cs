@@ -71,7 +71,7 @@ namespace UnityEngine.InputSystem {
 				return;
 			}
 			currentActionMap = action_asset.FindActionMap(default_map);
-			if (current_map == null) Debug.LogError($"Cannot find action map '{default_map}' in actions '{action_asset}'");
+			if (current_map == null) Debug.LogError($"PlayerInput: no map named '{default_map}' in {action_asset}");
 		}
 
 		public void DeactivateInput() => current_map?.Disable();

@@ -10,8 +10,6 @@ namespace UnityEngine
         /// <summary>Smallest positive float (Unity's value on desktop platforms).</summary>
         public static readonly float Epsilon = float.Epsilon;
 
-        public static float Tan(float f) => (float)Math.Tan(f);
-
         public static float Min(float a, float b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
 

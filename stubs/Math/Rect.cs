@@ -23,8 +23,6 @@ namespace UnityEngine
         }
 
         public Vector2 position => new Vector2(x, y);
-        public Vector2 size => new Vector2(width, height);
-        public Vector2 center => new Vector2(x + width / 2f, y + height / 2f);
 
         public float xMin => x;
         public float yMin => y;

@@ -28,7 +28,6 @@ namespace UnityEngine
         /// <summary>This vector at length 1, or zero when it is too short for that.</summary>
         public Vector2 normalized => magnitude > Tiny ? this / magnitude : zero;
 
-        public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
         public static float Distance(Vector2 a, Vector2 b)
         {
             float dx = a.x - b.x, dy = a.y - b.y;

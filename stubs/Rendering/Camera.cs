@@ -9,7 +9,7 @@ namespace UnityEngine {
 
 		public Rect rect { get; } = new Rect(0f, 0f, 1f, 1f);
 		// A 2D project's camera: orthographic always.
-		public bool orthographic { set { } }
+		public bool orthographic { get; set; }
 		// Half the view height in world units.
 		public float orthographicSize { get => orthographic_size; set => orthographic_size = value; }
 		public RenderTexture targetTexture { get => target_texture; set => target_texture = value; }
@@ -43,7 +43,7 @@ namespace UnityEngine {
 			RenderTexture from = RenderTexture.active;
 			int w = from != null ? from.width : Screen.width, h = from != null ? from.height : Screen.height;
 			if (source.xMin < 0 || source.yMin < 0 || source.xMax > w || source.yMax > h || destX < 0 || destY < 0 || destX + source.width > width || destY + source.height > height)
-				Debug.LogError("Trying to read pixels out of bounds");
+				Debug.LogError("ReadPixels: the area lies outside the source or the texture");
 		}
 		public void Apply() { }
 	}

@@ -10,7 +10,7 @@ namespace UnityEngine.Tilemaps {
 	public abstract class TileBase : ScriptableObject { }
 
 	public class Tile : TileBase {
-		public Sprite sprite { set { } } // nothing draws it
+		public Sprite sprite { get; set; }
 	}
 
 	public sealed class Tilemap : Behaviour {

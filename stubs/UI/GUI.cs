@@ -6,7 +6,7 @@ namespace UnityEngine {
 	public static class GUI {
 		internal static readonly List<string> lines = new List<string>();
 		private static readonly Stack<Vector2> offsets = new Stack<Vector2>();
-		public static Color backgroundColor { set { } } // nothing is drawn
+		public static Color backgroundColor { get; set; }
 
 		internal static void beginPass() {
 			lines.Clear();

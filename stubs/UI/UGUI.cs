@@ -7,7 +7,7 @@ namespace UnityEngine {
 		[SerializeField] private float group_alpha = 1f;
 		[SerializeField] private bool blocks_raycasts = true;
 		public float alpha { get => group_alpha; set => group_alpha = Mathf.Clamp01(value); }
-		public bool interactable { set { } } // nothing reads it back
+		public bool interactable { get; set; }
 		public bool blocksRaycasts { get => blocks_raycasts; set => blocks_raycasts = value; }
 	}
 }
@@ -38,7 +38,7 @@ namespace UnityEngine.UI {
 	}
 
 	public abstract class MaskableGraphic : Graphic {
-		public bool maskable { set { } } // nothing masks here
+		public bool maskable { get; set; }
 	}
 
 	public class Image : MaskableGraphic {
