@@ -108,7 +108,7 @@ namespace Tests {
 		[Fact]
 		public void LevelManagerLoadsAsyncLevelsInRequestOrderAndUnloadsThem() {
 			fresh();
-			foreach (var (name, index) in new[] { ("A", 1), ("B", 2), ("C", 3) }) EngineHost.registerScene(name, index, () => new GameObject(name + "Marker"));
+			foreach (string name in new[] { "A", "B", "C" }) EngineHost.registerScene(name, () => new GameObject(name + "Marker"));
 			LevelManager levels = LevelManagerController.create().getLevelManager();
 			string loaded() => string.Join(" ", Enumerable.Range(0, SceneManager.sceneCount).Select(i => SceneManager.GetSceneAt(i).name));
 

@@ -89,7 +89,7 @@ namespace Tests {
 			// Play (Application.isPlaying) in a scene of its own that is also the boot level.
 			var boot = asset<framework.core.Level>("Tabs", l => l.SceneName = "Tabs");
 			EngineHost.registerResource(framework.core.settings.SceneSetupSettings.SCENE_SETUP_SETTINGS_RESOURCE_PATH, asset<framework.core.settings.SceneSetupSettings>("Settings", s => set(s, "BootLevel", boot)));
-			EngineHost.registerScene("Tabs", 0, () => new GameObject("EventSystem", typeof(EventSystem)));
+			EngineHost.registerScene("Tabs", () => new GameObject("EventSystem", typeof(EventSystem)));
 			EngineHost.play("Tabs");
 			GameObject template = EngineHost.prefab("Template", go => go.AddComponent<ClickCountingTab>().Hoverable = true);
 			GameObject strip = new GameObject("Strip");

@@ -40,7 +40,7 @@ namespace Tests {
 			Play.fresh();
 			var errors = new List<string>();
 			Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Error) errors.Add(text); };
-			EngineHost.registerScene("Boot", 0, () => { });
+			EngineHost.registerScene("Boot", () => { });
 			EngineHost.play("Boot");
 			Assert.True(EngineHost.quitRequested);
 			Assert.Contains("Could not find SceneSetupSettings, application will quit", errors);

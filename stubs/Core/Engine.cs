@@ -203,10 +203,9 @@ namespace UnityEngine {
 		}
 
 		private static void runDestroys() {
-			foreach (Object obj in pending_destroys.ToArray()) {
-				pending_destroys.Remove(obj);
-				destroyNow(obj);
-			}
+			Object[] due = pending_destroys.ToArray();
+			pending_destroys.Clear();
+			foreach (Object obj in due) destroyNow(obj);
 		}
 
 		private static void runStarts() {
@@ -339,7 +338,7 @@ namespace UnityEngine {
 
 	// Not Unity API: what the example program and the tests call to act as the engine and editor.
 	public static partial class EngineHost {
-		public static void registerScene(string name, int buildIndex, Action build) => Engine.registered_scenes[name] = build;
+		public static void registerScene(string name, Action build) => Engine.registered_scenes[name] = build;
 
 		// A prefab asset: objects made in build belong to no scene, get no messages and are found by
 		// no Find; Instantiate makes live copies.

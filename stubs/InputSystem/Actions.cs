@@ -176,7 +176,7 @@ namespace UnityEngine.InputSystem {
 		internal static TValue read<TValue>(InputAction action, object value) where TValue : struct {
 			if (value == null) return default;
 			if (value is TValue v) return v;
-			throw new InvalidOperationException($"Cannot read value of type '{typeof(TValue).Name}' from action '{action}' (its value type is '{value.GetType().Name}')");
+			throw new InvalidOperationException($"Cannot read value of type '{typeof(TValue).Name}' from action '{action.name}' (its value type is '{value.GetType().Name}')");
 		}
 
 		private static float magnitude(object v) => v is Vector2 v2 ? v2.magnitude : Math.Abs((float) v);

@@ -8,7 +8,7 @@ namespace UnityEngine {
 		[SerializeField] private RenderTexture target_texture;
 
 		public Rect rect { get; } = new Rect(0f, 0f, 1f, 1f);
-		// A 2D project's camera: orthographic always.
+		// Kept only: WorldToScreenPoint maps orthographically whatever it says (a 2D project's camera).
 		public bool orthographic { get; set; }
 		// Half the view height in world units.
 		public float orthographicSize { get => orthographic_size; set => orthographic_size = value; }

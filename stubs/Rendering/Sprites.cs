@@ -16,7 +16,7 @@ namespace UnityEngine {
 
 	public static partial class EngineHost {
 		// A named sprite asset (what an imported image gives).
-		public static Sprite sprite(string name, int width, int height) {
+		public static Sprite sprite(string name) {
 			Sprite s = Sprite.Create(null, default, default, 0f);
 			s.name = name;
 			return s;
