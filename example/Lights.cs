@@ -10,7 +10,7 @@ namespace Example {
 			// Two rooms across the corridor: the lane walks into and out of each.
 			room("LitRoom", 48.5f, "LitLamp", false);
 			room("FlickerRoom", 55.5f, "FlickerLamp", true);
-			// Shadow casters as the tilemap makes them: objects at the origin, shapes in world units.
+			// Shadow casters along the wall, each placed at its tiles with its shape around it.
 			GameObject shadows = place("WallShadows", Vector3.zero, typeof(ShadowCaster2DTileMapPlayerAwereness));
 			caster(shadows, "ShadowNear", 3, 5, 5, 6);
 			caster(shadows, "ShadowFar", 40, 5, 42, 6);
@@ -30,8 +30,9 @@ namespace Example {
 		}
 
 		private static void caster(GameObject group, string name, float x0, float y0, float x1, float y1) {
-			GameObject go = child(group, name, Vector3.zero, typeof(ShadowCasterPlayerAwareness));
-			go.GetComponent<ShadowCaster2D>().shapePath = new[] { new Vector3(x0, y0), new Vector3(x1, y0), new Vector3(x1, y1), new Vector3(x0, y1) };
+			GameObject go = child(group, name, new Vector3((x0 + x1) / 2, (y0 + y1) / 2), typeof(ShadowCasterPlayerAwareness));
+			float w = (x1 - x0) / 2, h = (y1 - y0) / 2;
+			go.GetComponent<ShadowCaster2D>().shapePath = new[] { new Vector3(-w, -h), new Vector3(w, -h), new Vector3(w, h), new Vector3(-w, h) };
 		}
 	}
 }

@@ -41,7 +41,9 @@ namespace Tests {
 			Assert.Null(manager.ActiveCamera);
 
 			GameModeBase mode = ScriptableObject.CreateInstance<DefaultGameMode>();
-			set(mode, "CameraTemplate", camera<StaticCamera>("Camera", true).GetComponent<StaticCamera>());
+			StaticCamera template = camera<StaticCamera>("Camera", true).GetComponent<StaticCamera>();
+			set(template, "ViewportRenderScale", 0.5f);
+			set(mode, "CameraTemplate", template);
 			set(mode, "PawnTemplate", EngineHost.prefab("Pawn", go => go.AddComponent<DefaultPawn>()).GetComponent<DefaultPawn>());
 			set(mode, "ControllerTemplate", EngineHost.prefab("Controller", go => go.AddComponent<DefaultPawnController>()).GetComponent<DefaultPawnController>());
 			set(mode, "HUDTemplate", EngineHost.prefab("Viewport", go => { go.AddComponent<Viewport>(); go.SetActive(false); }).GetComponent<Viewport>());
@@ -52,6 +54,7 @@ namespace Tests {
 			EngineHost.frame();
 			BaseCamera spawned = Object.FindObjectsOfType<StaticCamera>().Single(c => c.name == "Camera(Clone)");
 			Assert.Equal(new BaseCamera[] { spawned, follow }, added);
+			Assert.Equal((0.5f, 0.5f), (spawned.ScaledViewportRect.width, spawned.ScaledViewportRect.height));
 			Assert.Same(hidden.GetComponent<Camera>(), manager.ActiveCamera);
 
 			BaseCamera hidden_camera = hidden.GetComponent<StaticCamera>();
@@ -69,6 +72,10 @@ namespace Tests {
 			Assert.Equal(new Vector3(9, 0, -5), follow.transform.position);
 			EngineHost.frames(50);
 			Assert.Equal(9.75f, follow.transform.position.x, 3);
+			mode.PawnController.move(new Vector2(1, 0));
+			Assert.Equal(new Vector3(11, 0, 0), pawn.transform.position);
+			mode.PawnController.unpossess();
+			EngineHost.frame();
 
 			// Larger than the screen (1920 x 1080): reading it from the screen would be out of bounds.
 			follow.camera.targetTexture = new RenderTexture(2560, 1440, 24);

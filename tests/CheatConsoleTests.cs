@@ -57,6 +57,7 @@ namespace Tests
             var manager = new CheatManager(mode);
             new GameObject("console", typeof(ConsoleDrawer)).GetComponent<ConsoleDrawer>().manager = manager;
             manager.toggle();
+            manager.accept();  // before anything was drawn or typed
             var pawn = mode.Pawn;
             pawn.transform.position = new Vector3(8, 0, 0);
 

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using cynoro;
 using Xunit;
 
 namespace Tests
@@ -41,6 +42,16 @@ namespace Tests
             Assert.Equal("Kim|Voice|Kim|Voice|", texts(output, "PersonName"));
             Assert.Matches("FullScreenImage .*\n    Animator IsOpen\n    Image sprite=memory", output);
             Assert.Equal("", ExampleRun.objectBlock(output, "ScriptedEventTrigger", output.IndexOf("> show ScriptedEventTrigger")));
+        }
+
+        [Fact]
+        public void ElementsSortByOrderWithNullsLast()
+        {
+            ConversationElement line(int order) => Example.Project.asset<ConversationElement>("Line" + order, e => e.Order = order);
+            ConversationElement first = line(1), second = line(2);
+            var elements = new[] { null, second, null, first };
+            System.Array.Sort(elements, new ConversationElementComparer());
+            Assert.Equal(new[] { first, second, null, null }, elements);
         }
     }
 }

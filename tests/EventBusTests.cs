@@ -54,16 +54,18 @@ namespace Tests
         {
             Play.fresh();
             Catcher.log.Clear();
+            // layer 0: a handler on a child, registering before the bus exists; layer 5 (UI): a root
+            // that does not claim, and a child that does
+            var low = new GameObject("low");
+            GameObject lowChild = catcher("lowChild", low.transform, true);
+            low.AddComponent<EventLayerRegister>();
+            EngineHost.frame();
             EventBus bus = EventBusController.create(-1, 8).Instance;
             EngineHost.frame();
 
-            // layer 0: a handler on a child; layer 5 (UI): a root that does not claim, and a child that does
-            var low = new GameObject("low");
-            GameObject lowChild = catcher("lowChild", low.transform, true);
             GameObject high = catcher("high", null, false);
             high.layer = 5;
             catcher("highChild", high.transform, true);
-            low.AddComponent<EventLayerRegister>();
             high.AddComponent<EventLayerRegister>();
             EngineHost.frame();
             Assert.Null(low.GetComponent<EventLayerRegister>());
@@ -136,13 +138,23 @@ namespace Tests
             var second = new EventQueue(4);
             bus.Active = second;
             Assert.False(bus.hasNextEvent());
+            bus.Active = null;
             bus.Active = first;
-            Assert.Equal(new[] { (first, second), (second, first) }, changes);
+            Assert.Equal(new[] { (first, second), (second, null), (null, first) }, changes);
             Assert.Same(b, bus.getNextEvent());
             first.enqueue(a);  // the tail has wrapped to the front
             Assert.Same(c, bus.getNextEvent());
             Assert.Same(a, bus.getNextEvent());
             Assert.False(bus.hasNextEvent());
+
+            // A queue holds as many events as it has channels, and drops one past that.
+            var full = new EventQueue(2);
+            full.enqueue(a);
+            full.enqueue(b);
+            full.enqueue(c);
+            Assert.Same(a, full.getNextEvent());
+            Assert.Same(b, full.getNextEvent());
+            Assert.True(full.IsEmpty);
         }
     }
 }

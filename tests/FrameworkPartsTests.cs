@@ -16,9 +16,13 @@ namespace Tests {
 	public class Solo : SingletonMonoBehaviour<Solo> { }
 
 	public class FrameworkPartsTests {
-		private class Counter : IObserver {
+		private class Counter : IObserver, IEventObserver {
 			public int calls;
 			public bool notify(ISubject subject) => ++calls > 0;
+			public bool notify(ISubject subject, IObserverEvent evt) {
+				((ObserverEvent) evt).accept();
+				return notify(subject);
+			}
 		}
 
 		[Fact]
@@ -107,6 +111,14 @@ namespace Tests {
 			subject.attach(counter);
 			Assert.True(subject.notify());
 			Assert.Equal((1, 1), (counter.calls, subject.ObserverCount));
+
+			// An ObserverEvent goes to each observer of an event subject.
+			var events = new EventSubject<Counter>();
+			events.attach(null);
+			events.attach(counter);
+			var evt = new ObserverEvent(events);
+			Assert.True(events.notify(evt));
+			Assert.True(evt.Handled);
 		}
 
 		[Fact]

@@ -55,6 +55,7 @@ namespace Tests {
 			Assert.Same(panel.GetComponent<HUD>(), Viewport.getHUDFor(deepItem));
 			Assert.Same(viewport, Viewport.getHUDFor(panel.GetComponent<HUD>()));
 			Assert.Null(Viewport.getHUDFor(viewport));
+			Assert.Null(viewport.Control.Parent);
 			Assert.True(Viewport.isItemUnderPointer(viewport, 320, 280));
 			Assert.False(Viewport.isItemUnderPointer(viewport, 400, 280));
 
@@ -81,6 +82,9 @@ namespace Tests {
 			tip.setText("short", "a long header");
 			Assert.True(tip.LayoutElement.enabled);
 			Assert.True(tip.Header.gameObject.activeSelf);
+			// The hidden header's old text does not count.
+			tip.setText("short");
+			Assert.False(tip.LayoutElement.enabled);
 		}
 
 		[Fact]
@@ -118,8 +122,12 @@ namespace Tests {
 			Assert.True(control.removeTab(map));
 			EngineHost.frame();
 			Assert.Null(strip.GetComponent<GraphicRaycaster>());
-			control.addTab(Tab.create(strip.transform, new TabData { Name = "Plain" }));
+			Tab plain = Tab.create(strip.transform, new TabData { Name = "Plain" });
+			control.addTab(plain);
 			Assert.Null(strip.GetComponent<GraphicRaycaster>());
+			Assert.False(plain.raycastTarget);
+			plain.Clickable = true;
+			Assert.True(plain.raycastTarget);
 			control.addTab(map);
 			Assert.NotNull(strip.GetComponent<GraphicRaycaster>());
 		}

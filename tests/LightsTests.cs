@@ -65,10 +65,63 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void RoomRegistersBeforeItsStartAndForgetsDestroyedInhabitants() {
+			Play.fresh();
+			Room room = new GameObject("Room", typeof(Room), typeof(TriggerOverlapCollector)).GetComponent<Room>();
+			RoomInhabitant inhabitant = new GameObject("Inhabitant", typeof(RoomInhabitant)).GetComponent<RoomInhabitant>();
+			room.registerInhabitant(inhabitant);
+			EngineHost.frame();
+			Assert.Equal(new[] { inhabitant }, room.Inhabitants);
+			Object.Destroy(inhabitant.gameObject);
+			EngineHost.frame();
+			Assert.Empty(room.Inhabitants);
+		}
+
+		[Fact]
+		public void FlickerWaitsForTheTimerManagerAndRunsOnceForTwoPawns() {
+			Play.fresh();
+			var errors = new List<string>();
+			Application.logMessageReceived += (text, stack, type) => { if (type != LogType.Log) errors.Add(text); };
+			GameObject room = new GameObject("Room", typeof(Room), typeof(TriggerOverlapCollector));
+			room.GetComponent<BoxCollider2D>().size = new Vector2(4, 4);
+			GameObject lamp = new GameObject("Lamp", typeof(LightSwitch));
+			lamp.transform.SetParent(room.transform, false);
+			LightSwitch light = lamp.GetComponent<LightSwitch>();
+			foreach (var (field, value) in new (string, object)[] { ("InitialSwitchState", true), ("Flicker", true), ("EnableAfterFlicker", false), ("MinWaitTime", 0.1f), ("MaxWaitTime", 0.1f) }) {
+				Example.Project.set(light, field, value);
+			}
+			int switches = 0;
+			light.SwitchedOn += () => switches++;
+			light.SwitchedOff += () => switches++;
+			GameObject a = new GameObject("A", typeof(DefaultPawn), typeof(BoxCollider2D));
+			GameObject b = new GameObject("B", typeof(DefaultPawn), typeof(BoxCollider2D));
+			a.transform.position = b.transform.position = new Vector3(10, 0, 0);
+
+			// On at start with no timer manager yet: the flicker still ends 2 s after it comes.
+			EngineHost.frame();
+			framework.gameframework.timing.TimerManagerController.create();
+			EngineHost.frames(120);
+			Assert.False(lamp.GetComponent<Light2D>().enabled);
+			int settled = switches;
+			EngineHost.frames(20);
+			Assert.Equal(settled, switches);
+
+			// B comes in while A's flicker runs: one flicker, a toggle each 0.1 s for 2 s.
+			a.transform.position = Vector3.zero;
+			EngineHost.frames(10);
+			b.transform.position = Vector3.zero;
+			EngineHost.frames(120);
+			Assert.InRange(switches - settled, 19, 22);
+			Assert.Empty(errors);
+		}
+
+		[Fact]
 		public void TargetPointFollowsDisableShadowOver() {
 			Play.fresh();
 			GameObject go = new GameObject("Caster", typeof(ShadowCasterPlayerAwareness));
-			go.GetComponent<ShadowCaster2D>().shapePath = new[] { new Vector3(2, 1), new Vector3(4, 1), new Vector3(4, 3), new Vector3(2, 3) };
+			// The shape is in the caster's own space, and the caster stands at (1, 1).
+			go.transform.position = new Vector3(1, 1);
+			go.GetComponent<ShadowCaster2D>().shapePath = new[] { new Vector3(1, 0), new Vector3(3, 0), new Vector3(3, 2), new Vector3(1, 2) };
 			ShadowCasterPlayerAwareness aware = go.GetComponent<ShadowCasterPlayerAwareness>();
 			EngineHost.frame();
 			Vector3 at(DisableShadowOver over) {

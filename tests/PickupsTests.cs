@@ -67,7 +67,7 @@ namespace Tests
         }
 
         [Fact]
-        public void InventoryKeepsCapacityNoDuplicatesShiftsOnRemovalAndWrapsSelection()
+        public void InventoryKeepsCapacityNoDuplicatesFreesSlotsOnRemovalAndWrapsSelection()
         {
             Play.fresh();
             var logs = new List<string>();
@@ -96,14 +96,18 @@ namespace Tests
             inventory.removeEquipment(b);
             Assert.Equal(new[] { b }, removed);
 
+            // b's slot stays free, so c keeps slot 2, as the UI slots show it, and d takes slot 1.
+            inventory.selectNextEquipmentSlot();
             inventory.selectNextEquipmentSlot();
             Assert.True(c.IsEquipped && c.gameObject.activeSelf);
             inventory.selectNextEquipmentSlot();
-            inventory.selectNextEquipmentSlot();
             Assert.True(!c.IsEquipped && !c.gameObject.activeSelf && a.IsEquipped);
+            inventory.addEquipment(d);
             inventory.selectPreviousEquipmentSlot();
-            Assert.Equal(new[] { (c, 1), ((Equipment) null, 2), (a, 0), ((Equipment) null, 2) }, selected);
-            Assert.True(a.IsEquipped);
+            inventory.selectPreviousEquipmentSlot();
+            Assert.Equal(new[] { a, b, c, d }, added);
+            Assert.Equal(new[] { ((Equipment) null, 1), (c, 2), (a, 0), (c, 2), (d, 1) }, selected);
+            Assert.True(d.IsEquipped && !a.IsEquipped);
         }
 
         [Fact]

@@ -54,6 +54,11 @@ namespace Tests
             b.done = true;
             cluster.execute();
             Assert.True(cluster.IsFinished);
+
+            // With no children it has nothing to wait for.
+            Cluster empty = new GameObject("empty", typeof(Cluster)).GetComponent<Cluster>();
+            EngineHost.frame();
+            Assert.True(empty.IsFinished);
         }
 
         [Fact]
@@ -92,6 +97,46 @@ namespace Tests
             sequence.playEvents();
             EngineHost.frame();
             Assert.Equal(3, queued.ticks);
+
+            // Once the resumed event is done, a new one starts at once again, even in the same frame.
+            queued.done = true;
+            sequence.update();
+            Step later = step(null);
+            sequence.enqueNewEvent(later);
+            EngineHost.frame();
+            Assert.Equal(1, later.ticks);
+        }
+
+        [Fact]
+        public void TriggerQueuesItsEventOnceWhenEnteredAgainBeforeItFinishes()
+        {
+            Play.fresh();
+            var errors = new System.Collections.Generic.List<string>();
+            Application.logMessageReceived += (text, stack, type) => { if (type != LogType.Log) errors.Add(text); };
+            GameObject go = new GameObject("events", typeof(ScriptedEventSequenceController), typeof(ScriptedEventSequenceHandle));
+            set(go.GetComponent<ScriptedEventSequenceController>(), "StartOnPlay", true);
+            Step busy = step(go);
+            GameObject trigger = new GameObject("trigger", typeof(ScriptedEventTrigger), typeof(Step));
+            box(trigger, Vector2.one, true);
+            GameObject player = place("player", new Vector3(5, 0, 0), typeof(DefaultPlayerMovement), typeof(BoxCollider2D), typeof(Player));
+            EngineHost.frames(3);
+
+            // In, out and in again while the sequence is still busy, then one more event behind it.
+            foreach (float x in new[] { 0f, 5f, 0f })
+            {
+                player.transform.position = new Vector3(x, 0, 0);
+                EngineHost.frame();
+            }
+            Step later = step(null);
+            GamePlayStatics.get<ScriptedEventSequence>().enqueNewEvent(later);
+            busy.done = true;
+            EngineHost.frames(2);
+            trigger.GetComponent<Step>().done = true;
+            EngineHost.frames(3);
+            Assert.True(trigger == null);
+            Assert.True(later.ticks > 0);
+            // No camera manager here: the player waits for one.
+            Assert.Empty(errors);
         }
 
         [Fact]

@@ -14,8 +14,8 @@ namespace Tests {
 			}
 			Assert.Contains("Player(Clone) (0.00, 0.00) [Level]", output);
 			Assert.Contains("PlayerStart (0.00, 0.00) [Level]", output);
-			// Each exists once: the level was not loaded twice.
-			foreach (string single in new[] { "GameManager", "PlayerStart", "Player(Clone)" }) {
+			// Each exists once: neither the boot scene nor the level was loaded twice.
+			foreach (string single in new[] { "BootSequence", "GameManager", "PlayerStart", "Player(Clone)" }) {
 				Assert.Single(output.Split("\n" + single + " (")[1..]);
 			}
 			Assert.DoesNotContain("error:", output);

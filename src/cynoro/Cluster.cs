@@ -38,13 +38,17 @@ namespace cynoro
                     events.Add(evt);
                 }
             }
+
+            // With no children there is nothing to wait for, so it finishes at once, as Sequence
+            // does.
+            if (events.Count == 0)
+                finishEvent();
         }
 
         private void onEventFinished()
         {
             ++finished_event_count;
 
-            // If there are no children this count is never reached, so the cluster never finishes.
             if(finished_event_count == events.Count)
             {
                 finishEvent();

@@ -6,15 +6,17 @@ using UnityEngine;
 namespace cynoro
 {
     /// <summary>
-    /// Null sorts after non-null when it is the first argument; a non-null x and null y are passed
-    /// to CompareTo, which also returns 1.
+    /// Null sorts after every element, and two nulls are equal.
     /// </summary>
     public class ConversationElementComparer : IComparer
     {
         public int Compare(object x, object y)
         {
             if (x == null) {
-                return 1;
+                return y == null ? 0 : 1;
+            }
+            if (y == null) {
+                return -1;
             }
             return (x as ConversationElement).CompareTo(y as ConversationElement);
         }

@@ -22,7 +22,7 @@ namespace cynoro
         {
             input_controller = player.OwningController.GetComponent<PlayerInputController>();
             input_controller.setInputActionMap(InputActionMapType.CONVERSATION);
-            // Subscribes again on every trigger and never unsubscribes, so handlers accumulate.
+            // Unsubscribed again when the box closes, so handlers do not pile up.
             dialog_manager.ClosedDialogBox += onClosedDialogBox;
 
             dialog_manager.startConversation(dialogue);
@@ -46,6 +46,7 @@ namespace cynoro
         /// </summary>
         private void onClosedDialogBox()
         {
+            dialog_manager.ClosedDialogBox -= onClosedDialogBox;
             input_controller.setInputActionMap(InputActionMapType.PLAYER);
         }
     }

@@ -4,8 +4,8 @@ using UnityEngine;
 
 namespace cynoro {
   /// <summary>
-  /// Holds equipment in insertion order up to element_slots entries and raises events that UI
-  /// listeners mirror slot by slot.
+  /// Holds equipment in slots up to element_slots entries, a new item taking the first free slot,
+  /// and raises events that UI listeners mirror slot by slot.
   /// </summary>
   public class InventoryManager {
     public delegate void InventoryEvent(Equipment equipment);
@@ -42,17 +42,22 @@ namespace cynoro {
 
     public void addEquipment(Equipment equipment) {
       // Uses equality, so element_slots must be the fixed cap; adding at capacity is logged and
-      // dropped without raising onEquipmentAdded.
-      if (stored_equipment.Count == manager_info.element_slots) {
+      // dropped without raising onEquipmentAdded. A removed item leaves its slot free (null).
+      int free_slot = stored_equipment.IndexOf(null);
+      if (free_slot < 0 && stored_equipment.Count == manager_info.element_slots) {
         Debug.Log("Inventory is full!");
         return;
       }
 
       // Duplicates are matched by Unity instance ID, so adding the same object twice is ignored
       // silently.
-      Equipment item = stored_equipment.Find(stored => stored.GetInstanceID() == equipment.GetInstanceID());
+      Equipment item = stored_equipment.Find(stored => stored != null && stored.GetInstanceID() == equipment.GetInstanceID());
       if (item == null) {
-        stored_equipment.Add(equipment);
+        if (free_slot < 0) {
+          stored_equipment.Add(equipment);
+        } else {
+          stored_equipment[free_slot] = equipment;
+        }
 
         if (onEquipmentAdded != null) {
           onEquipmentAdded(equipment);
@@ -61,12 +66,12 @@ namespace cynoro {
     }
 
     public void removeEquipment(Equipment equipment) {
-      Equipment item = stored_equipment.Find(stored => stored.GetInstanceID() == equipment.GetInstanceID());
+      Equipment item = stored_equipment.Find(stored => stored != null && stored.GetInstanceID() == equipment.GetInstanceID());
       if (item != null) {
-        // Removal shifts later items down one index, while current_selection_index stays where it
-        // was.
-        bool removed = stored_equipment.Remove(equipment);
-        if (removed && onEquipmentRemoved != null) {
+        // The slot is freed rather than removed, so later items keep their indices, as the UI
+        // slots do.
+        stored_equipment[stored_equipment.IndexOf(item)] = null;
+        if (onEquipmentRemoved != null) {
           onEquipmentRemoved(equipment);
         }
       }
@@ -80,14 +85,15 @@ namespace cynoro {
       // this check.
       if (onEquipmentSelectionIndexChanged != null) {
         Equipment equipment = null;
-        // Empty slots past the stored count report null and leave the current equipment equipped.
+        // Empty slots, freed or past the stored count, report null and leave the current equipment
+        // equipped.
         if (current_selection_index < stored_equipment.Count) {
           equipment = stored_equipment[current_selection_index];
         }
 
         if (equipment != null) {
           foreach (Equipment equipped_equipment in stored_equipment) {
-            equipped_equipment.unequip();
+            equipped_equipment?.unequip();
           }
 
           equipment.equip();
@@ -112,7 +118,7 @@ namespace cynoro {
 
         if (equipment != null) {
           foreach (Equipment equipped_equipment in stored_equipment) {
-            equipped_equipment.unequip();
+            equipped_equipment?.unequip();
           }
           
           equipment.equip();

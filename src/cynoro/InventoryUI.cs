@@ -34,8 +34,7 @@ namespace cynoro {
     }
 
     private void onEquipmentAdded(Equipment equipment) {
-      // Fills the first empty slot, so after a removal the UI order can drift from the inventory
-      // list order.
+      // Fills the first empty slot, as the inventory does, so the UI order matches the inventory.
       InventoryUIElement element = ui_elements.Find(candidate => {
         return !candidate.IsStored;
       });

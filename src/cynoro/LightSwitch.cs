@@ -55,7 +55,7 @@ namespace cynoro {
       room_inhabitant.ExitRoom += onRoomExit;
 
       // The timer manager may arrive frames later, while the lines below run at once, so
-      // timer_manager can still be null here.
+      // timer_manager can still be null here; the timer is then started once it is made.
       StartCoroutine(initializeTimerManager());
 
       light_2d.enabled = InitialSwitchState;
@@ -64,7 +64,7 @@ namespace cynoro {
       if (InitialSwitchState && Flicker) {
         if (FlickerTime > 0.0f) {
           should_flicker = true;
-          timer_manager.startTimer(timer_id, true);
+          timer_manager?.startTimer(timer_id, true);
         }
 
         StartCoroutine(flicker());
@@ -83,14 +83,15 @@ namespace cynoro {
 
     private void onRoomEnter(framework.components.trigger.TriggerOverlapCollection collection, UnityEngine.GameObject gameObject) {
       Pawn pawn = gameObject.GetComponent<Pawn>();
-      if(pawn != null) {
+      // A flicker already running is left to run; a second one would toggle the light as well.
+      if(pawn != null && !should_flicker) {
         is_empty_room = false;
         light_2d.enabled = true;
         // With Flicker on, SwitchedOn is raised by the flicker coroutine rather than here.
         if (Flicker) {
           if (FlickerTime > 0.0f) {
             should_flicker = true;
-            timer_manager.startTimer(timer_id, true);
+            timer_manager?.startTimer(timer_id, true);
           }
           StartCoroutine(flicker());
         } else if (SwitchedOn != null) {
@@ -108,7 +109,7 @@ namespace cynoro {
       if (Flicker) {
         if (FlickerTime > 0.0f) {
           should_flicker = false;
-          timer_manager.stopTimer(timer_id);
+          timer_manager?.stopTimer(timer_id);
         }
       } else if (SwitchedOff != null) {
         SwitchedOff();
@@ -173,7 +174,7 @@ namespace cynoro {
         if (FlickerTime > 0.0f) {
           TimerCreationInfo timer_creation_info;
           timer_creation_info.start_time = FlickerTime;
-          timer_creation_info.start_on_creation = false;
+          timer_creation_info.start_on_creation = should_flicker;
           timer_creation_info.finish_behaviour = TimerFinishedBehaviour.RESET_STOP_ON_FINISHED;
           timer_creation_info.finished_delegate = onFlickerTimerFinished;
           timer_id = timer_manager.createTimer<CountDownTimer>(timer_creation_info);

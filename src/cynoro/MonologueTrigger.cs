@@ -22,7 +22,7 @@ namespace cynoro
         {
             input_controller = player.OwningController.GetComponent<PlayerInputController>();
             input_controller.setInputActionMap(InputActionMapType.CONVERSATION);
-            // Subscribes again on every trigger without unsubscribing, so handlers pile up.
+            // Unsubscribed again when the box closes, so handlers do not pile up.
             dialog_manager.ClosedDialogBox += onClosedDialogBox;
 
             dialog_manager.startConversation(monologue);
@@ -40,7 +40,8 @@ namespace cynoro
 
         private void onClosedDialogBox()
         {
-            // Always restores PLAYER controls when any dialog box closes.
+            dialog_manager.ClosedDialogBox -= onClosedDialogBox;
+            // Always restores PLAYER controls when the dialog box closes.
             input_controller.setInputActionMap(InputActionMapType.PLAYER);
         }
     }

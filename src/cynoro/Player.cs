@@ -88,10 +88,12 @@ namespace cynoro
         }
 
         /// <summary>
-        /// Runs after Update so the slot choice uses this frame's final player position.
+        /// Runs after Update so the slot choice uses this frame's final player position; it waits
+        /// for the camera manager.
         /// </summary>
         private void LateUpdate()
         {
+            if (camera_manager == null) return;
             handleEquipmentLocation();
         }
 
@@ -139,8 +141,7 @@ namespace cynoro
         {
             Vector3 mouse_position = Mouse.current.position.ReadValue();
 
-            // Both positions are in screen pixels so the difference is a screen direction;
-            // camera_manager must already be set.
+            // Both positions are in screen pixels so the difference is a screen direction.
             Vector3 anchor_position = camera_manager.ActiveCamera.WorldToScreenPoint(transform.position);
 
             Vector3 direction = (mouse_position - anchor_position).normalized;

@@ -29,7 +29,7 @@ namespace cynoro {
         inhabitants = new List<RoomInhabitant>();
       }
 
-      // collector is set only in Start, so registering from outside before Start throws.
+      // registerInhabitant also fetches collector, as it can be called before Start.
       collector = GetComponent<TriggerOverlapCollector>();
       registerInhabitants(transform);
     }
@@ -37,6 +37,9 @@ namespace cynoro {
     public void registerInhabitant(RoomInhabitant inhabitant) {
       if (inhabitants == null) {
         inhabitants = new List<RoomInhabitant>();
+      }
+      if (collector == null) {
+        collector = GetComponent<TriggerOverlapCollector>();
       }
 
       // Matching by instance ID prevents double subscriptions for the same inhabitant.
@@ -74,7 +77,7 @@ namespace cynoro {
         return;
       }
 
-      // Only the subscriptions are undone; the destroyed inhabitant stays in the list.
+      inhabitants.Remove(inhabitant);
       DestroyDispatcherHelper.unsubscribeFromDestroyDispatcher(gameObject, onInhabitantDestroyed);
 
       collector.Collection.onGameObjectAdded -= inhabitant.onEnterRoom;

@@ -50,10 +50,12 @@ namespace cynoro
         {
             running = true;
 
-            // previous_scripted_event is never cleared here, so a later playEvents call also
-            // resumes that same event.
+            // The held event is resumed once; clearing it lets new events start again.
             if (previous_scripted_event != null)
+            {
                 current_scripted_event = previous_scripted_event;
+                previous_scripted_event = null;
+            }
 
             if (current_scripted_event == null && sequence.Count > 0)
                 tryPlayNextEvent();

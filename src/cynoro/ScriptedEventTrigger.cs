@@ -11,6 +11,7 @@ namespace cynoro
     public class ScriptedEventTrigger : MonoBehaviour
     {
         private ScriptedEventSequence scripted_event_sequence;
+        private bool event_queued;
 
         // Start is called before the first frame update
         private void Start()
@@ -24,7 +25,10 @@ namespace cynoro
             if (p == null)
                 return;
 
-            // Entering again before the event finishes queues the same event a second time.
+            // Entering again before the event finishes does not queue the same event a second time.
+            if (event_queued)
+                return;
+
             var evt = GetComponent<ScriptedEvent>();
 
             if (evt == null)
@@ -38,6 +42,7 @@ namespace cynoro
             // If the sequence has not been found yet, scripted_event_sequence is still null and
             // this call throws.
             scripted_event_sequence.enqueNewEvent(evt);
+            event_queued = true;
         }
 
         /// <summary>

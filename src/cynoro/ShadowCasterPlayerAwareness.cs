@@ -69,10 +69,10 @@ namespace cynoro
         {
             shadow_caster = GetComponent<ShadowCaster2D>();
             Vector3[] shapePath = s_shape_path_field.GetValue(shadow_caster) as Vector3[];
-            // The identity matrix leaves the shape points in the caster's local space. Bounds are
-            // computed once, so moving the object or changing the shape later does not update
-            // them.
-            shadow_caster_bounds = GeometryUtility.CalculateBounds(shapePath, Matrix4x4.identity);
+            // The shape points are in the caster's local space, so they are taken to world space,
+            // where the player is. Bounds are computed once, so moving the object or changing the
+            // shape later does not update them.
+            shadow_caster_bounds = GeometryUtility.CalculateBounds(shapePath, transform.localToWorldMatrix);
         }
         /// <summary>
         /// Recomputes the bounds on each draw, so the gizmo also works in edit mode before Start
@@ -85,7 +85,7 @@ namespace cynoro
 
             var shadow = GetComponent<ShadowCaster2D>();
             var shapePath = s_shape_path_field.GetValue(shadow) as Vector3[];
-            var bounds = GeometryUtility.CalculateBounds(shapePath, Matrix4x4.identity);
+            var bounds = GeometryUtility.CalculateBounds(shapePath, transform.localToWorldMatrix);
 
             var c = Gizmos.color;
             Gizmos.color = Color.red;

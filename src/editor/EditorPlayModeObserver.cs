@@ -25,7 +25,7 @@ namespace editor {
 
             // Already in the boot level: clearing the name stops afterSceneLoad from loading it a
             // second time.
-            if(boot.name == active_scene_name) {
+            if(boot.SceneName == active_scene_name) {
                 active_scene_name = "";
                 return;
             }

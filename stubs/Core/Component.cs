@@ -60,6 +60,7 @@ namespace UnityEngine {
 		public Vector3 up => rotation * Vector3.up;
 		public Vector3 right => rotation * Vector3.right;
 		public Vector3 forward => rotation * Vector3.forward;
+		public Matrix4x4 localToWorldMatrix => new Matrix4x4 { xAxis = right, yAxis = up, zAxis = forward, offset = position };
 
 		public void SetPositionAndRotation(Vector3 position, Quaternion rotation) {
 			this.position = position;

@@ -26,7 +26,7 @@ namespace framework.diagnostics
 
         private bool show_console = false;
         private bool show_help = false;
-        private string input;
+        private string input = "";
         
         private List<CheatCommandBase> commands;
         private Vector2 scroll;

@@ -13,7 +13,7 @@ namespace framework.events
     /// </summary>
     public class EventBus
     {
-        public delegate void EventBusEvent(EventQueue previous, EventQueue current);
+        public delegate void EventBusEvent(EventQueue? previous, EventQueue? current);
         public EventBusEvent? ActiveEventQueueChanged;
         
         /// <summary>
@@ -46,7 +46,7 @@ namespace framework.events
                 if (value == null)
                 {
                     current = Guid.Empty; 
-                    ActiveEventQueueChanged?.Invoke(event_queues[previous], event_queues[current]);
+                    ActiveEventQueueChanged?.Invoke(event_queues.GetValueOrDefault(previous), null);
                     return;
                 }
                 
@@ -60,7 +60,7 @@ namespace framework.events
                     current = value.QueueID;
                 }
                 
-                ActiveEventQueueChanged?.Invoke(event_queues[previous], event_queues[current]);
+                ActiveEventQueueChanged?.Invoke(event_queues.GetValueOrDefault(previous), event_queues[current]);
             }
         }
 

@@ -4,7 +4,8 @@ using System;
 namespace framework.events
 {
     /// <summary>
-    /// A fixed-size ring buffer whose channels are its slots; head == tail means it is empty.
+    /// A fixed-size ring buffer holding up to channels events; one spare slot keeps head == tail
+    /// meaning empty.
     /// </summary>
     public class EventQueue
     {
@@ -22,7 +23,7 @@ namespace framework.events
         public EventQueue(int channels)
         {
             guid = Guid.NewGuid();
-            queue = new IEvent[channels];
+            queue = new IEvent[channels + 1];
             tail = head = 0;
             max_channels = channels;
         }
@@ -54,8 +55,12 @@ namespace framework.events
                 }
             }
             
-            // There is no full check, so once channels are filled, tail wraps onto head and the
-            // queue reads as empty again.
+            // Once every channel is taken, the incoming event is dropped.
+            if ((tail + 1) % queue.Length == head)
+            {
+                return;
+            }
+
             queue[tail] = evt;
             tail = (tail + 1) % queue.Length;
         }

@@ -218,8 +218,9 @@ namespace framework.ui
                 return;
             }
 
-            // Disable text wrapping for smaller tool tips
-            int header_size = tool_tip.Header.text.Length;
+            // Disable text wrapping for smaller tool tips; a hidden header keeps old text, which does
+            // not count.
+            int header_size = tool_tip.Header.gameObject.activeSelf ? tool_tip.Header.text.Length : 0;
             int body_size   = tool_tip.Content.text.Length;
 
             // The layout element is enabled only when either text is longer than the limit. For

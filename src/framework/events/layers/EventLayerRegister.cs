@@ -42,7 +42,7 @@ namespace framework.events.layers
     {
         public static RegisterResult register(GameObject obj)
         {
-            return GamePlayStatics.get<EventBus>().subscribe(obj);
+            return GamePlayStatics.get<EventBus>()?.subscribe(obj) ?? RegisterResult.FAILED;
         }
         
         public static bool unregister(GameObject obj)

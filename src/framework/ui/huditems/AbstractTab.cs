@@ -33,8 +33,8 @@ namespace framework.ui.huditems
         public string Tooltip { get; private set; }
         Color initial_color, hover_color;
 
-        public bool Hoverable { get { return this.IsHoverEnabled; } set { this.IsHoverEnabled = value; } }
-        public bool Clickable { get { return this.IsClickEnabled; } set { this.IsClickEnabled = value; } }
+        public bool Hoverable { get { return this.IsHoverEnabled; } set { this.IsHoverEnabled = value; this.raycastTarget = IsClickEnabled || IsHoverEnabled; } }
+        public bool Clickable { get { return this.IsClickEnabled; } set { this.IsClickEnabled = value; this.raycastTarget = IsClickEnabled || IsHoverEnabled; } }
         
         /// <summary>
         /// Image also runs in the editor, so the raycast setup happens only in play mode.

@@ -11,9 +11,9 @@ namespace framework.ui.huditems
         Transform transform;
         public virtual HUD ParentHUD => Viewport.getHUDFor(this.transform.GetComponent<IHUDItem>());
         /// <summary>
-        /// Looks only at the direct parent, which may have no IHUDItem.
+        /// Looks only at the direct parent, which may have no IHUDItem; a root object has none.
         /// </summary>
-        public virtual IHUDItem Parent => this.transform.parent.GetComponent<IHUDItem>();
+        public virtual IHUDItem Parent => this.transform.parent?.GetComponent<IHUDItem>();
         /// <summary>
         /// Uses activeInHierarchy, so an inactive ancestor also counts as hidden.
         /// </summary>

@@ -51,8 +51,8 @@ namespace framework.gameframework.actors.camera
             scaled_viewport_rect.Set(
                     original_viewport_rect.x, 
                     original_viewport_rect.y, 
-                    Mathf.Max( MAX_RENDERTARGET_WIDTH, original_viewport_rect.width * RenderScale ),
-                    Mathf.Max( MAX_RENDERTARGET_HEIGHT, original_viewport_rect.height * RenderScale )
+                    Mathf.Min( MAX_RENDERTARGET_WIDTH, original_viewport_rect.width * RenderScale ),
+                    Mathf.Min( MAX_RENDERTARGET_HEIGHT, original_viewport_rect.height * RenderScale )
                 ); //Let's make things that little less confusing
         }
 

@@ -49,7 +49,8 @@ namespace framework.gameframework.actors.controllers
 
         public override void move(Vector2 movement)
         {
-            OwningPawn.transform.position += velocity;
+            if (OwningPawn == null) return;
+            OwningPawn.transform.position += (Vector3) movement;
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 namespace framework.utilities.patterns.observer {
-    public class ObserverEvent {
+    public class ObserverEvent : IObserverEvent {
         /// <summary>
         /// Handled starts false. accept and decline may be called repeatedly, and the last call
         /// wins.
