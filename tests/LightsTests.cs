@@ -43,16 +43,21 @@ namespace Tests {
 			Assert.Equal(new[] { "ShadowNear ShadowPillar", "ShadowNear", "ShadowNear ShadowPillar", "ShadowFar" }, shows.Select(active));
 		}
 
-		[Fact]
-		public void LightStaysOnWhileAPawnIsInTheRoom() {
-			Play.fresh();
+		// A 4 x 4 room at the origin with its lamp, and two pawns A and B standing in it.
+		private static LightSwitch lampInRoom(out GameObject a, out GameObject b) {
 			GameObject room = new GameObject("Room", typeof(Room), typeof(TriggerOverlapCollector));
 			room.GetComponent<BoxCollider2D>().size = new Vector2(4, 4);
 			GameObject lamp = new GameObject("Lamp", typeof(LightSwitch));
 			lamp.transform.SetParent(room.transform, false);
-			GameObject a = new GameObject("A", typeof(DefaultPawn), typeof(BoxCollider2D));
-			GameObject b = new GameObject("B", typeof(DefaultPawn), typeof(BoxCollider2D));
-			Light2D light = lamp.GetComponent<Light2D>();
+			a = new GameObject("A", typeof(DefaultPawn), typeof(BoxCollider2D));
+			b = new GameObject("B", typeof(DefaultPawn), typeof(BoxCollider2D));
+			return lamp.GetComponent<LightSwitch>();
+		}
+
+		[Fact]
+		public void LightStaysOnWhileAPawnIsInTheRoom() {
+			Play.fresh();
+			Light2D light = lampInRoom(out GameObject a, out GameObject b).GetComponent<Light2D>();
 
 			EngineHost.frame();
 			Assert.True(light.enabled);
@@ -82,26 +87,20 @@ namespace Tests {
 			Play.fresh();
 			var errors = new List<string>();
 			Application.logMessageReceived += (text, stack, type) => { if (type != LogType.Log) errors.Add(text); };
-			GameObject room = new GameObject("Room", typeof(Room), typeof(TriggerOverlapCollector));
-			room.GetComponent<BoxCollider2D>().size = new Vector2(4, 4);
-			GameObject lamp = new GameObject("Lamp", typeof(LightSwitch));
-			lamp.transform.SetParent(room.transform, false);
-			LightSwitch light = lamp.GetComponent<LightSwitch>();
+			LightSwitch light = lampInRoom(out GameObject a, out GameObject b);
 			foreach (var (field, value) in new (string, object)[] { ("InitialSwitchState", true), ("Flicker", true), ("EnableAfterFlicker", false), ("MinWaitTime", 0.1f), ("MaxWaitTime", 0.1f) }) {
 				Example.Project.set(light, field, value);
 			}
 			int switches = 0;
 			light.SwitchedOn += () => switches++;
 			light.SwitchedOff += () => switches++;
-			GameObject a = new GameObject("A", typeof(DefaultPawn), typeof(BoxCollider2D));
-			GameObject b = new GameObject("B", typeof(DefaultPawn), typeof(BoxCollider2D));
 			a.transform.position = b.transform.position = new Vector3(10, 0, 0);
 
 			// On at start with no timer manager yet: the flicker still ends 2 s after it comes.
 			EngineHost.frame();
 			framework.gameframework.timing.TimerManagerController.create();
 			EngineHost.frames(120);
-			Assert.False(lamp.GetComponent<Light2D>().enabled);
+			Assert.False(light.GetComponent<Light2D>().enabled);
 			int settled = switches;
 			EngineHost.frames(20);
 			Assert.Equal(settled, switches);
