@@ -27,6 +27,12 @@ namespace framework.gameframework.actors.controllers
             // Start runs.
             GameMode.PawnChanged += onPawnChanged;
         }
+
+        protected virtual void OnDestroy()
+        {
+            // The game mode may outlive this controller, so it must stop calling it.
+            if( GameMode != null ) GameMode.PawnChanged -= onPawnChanged;
+        }
         #endregion
 
         /// <summary>
