@@ -110,7 +110,7 @@ namespace cynoro
         /// </summary>
         private IEnumerator initializeScriptedEventSequence()
         {
-            scripted_event_sequence = framework.gameframework.GamePlayStatics.get<ScriptedEventSequence>();
+            scripted_event_sequence = GamePlayStatics.get<ScriptedEventSequence>();
             if (scripted_event_sequence == null)
             {
                 yield return new WaitForEndOfFrame();

@@ -81,7 +81,7 @@ namespace cynoro {
       }
     }
 
-    private void onRoomEnter(framework.components.trigger.TriggerOverlapCollection collection, UnityEngine.GameObject gameObject) {
+    private void onRoomEnter(TriggerOverlapCollection collection, GameObject gameObject) {
       Pawn pawn = gameObject.GetComponent<Pawn>();
       // A flicker already running is left to run; a second one would toggle the light as well.
       if(pawn != null && !should_flicker) {
@@ -100,7 +100,7 @@ namespace cynoro {
       }
     }
 
-    private void onRoomExit(framework.components.trigger.TriggerOverlapCollection collection, UnityEngine.GameObject gameObject) {
+    private void onRoomExit(TriggerOverlapCollection collection, GameObject gameObject) {
       // The light stays on while any Pawn is still in the room.
       if(collection.getGameObjectsWithComponentOfType<Pawn>().Count > 0) {
         return;

@@ -74,7 +74,7 @@ namespace cynoro
 
         private IEnumerator initializeGameMode()
         {
-            game_mode = framework.gameframework.GamePlayStatics.get<GameModeBase>();
+            game_mode = GamePlayStatics.get<GameModeBase>();
             if (game_mode == null)
             {
                 yield return new WaitForEndOfFrame();
@@ -162,7 +162,7 @@ namespace cynoro
 
         private IEnumerator initializeScriptedEventSequence()
         {
-            scripted_event_sequence = framework.gameframework.GamePlayStatics.get<ScriptedEventSequence>();
+            scripted_event_sequence = GamePlayStatics.get<ScriptedEventSequence>();
             if (scripted_event_sequence == null)
             {
                 yield return new WaitForEndOfFrame();

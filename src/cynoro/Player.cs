@@ -28,7 +28,7 @@ namespace cynoro
         #endregion
 
         #region Player Managers
-        private framework.gameframework.actors.camera.CameraManager camera_manager;
+        private CameraManager camera_manager;
         private InventoryManager inventory_manager;
         #endregion
 
@@ -195,7 +195,7 @@ namespace cynoro
 
         #region Initialization
         IEnumerator initializeCameraManager() {
-            camera_manager = GamePlayStatics.get<framework.gameframework.actors.camera.CameraManager>();
+            camera_manager = GamePlayStatics.get<CameraManager>();
             if (camera_manager == null)
             {
                 yield return new WaitForEndOfFrame();

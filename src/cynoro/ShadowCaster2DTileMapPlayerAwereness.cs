@@ -82,11 +82,11 @@ namespace cynoro
         {
             yield return new WaitForEndOfFrame();
 
-            var game_mode = GamePlayStatics.get<framework.gameframework.GameModeBase>();
+            var game_mode = GamePlayStatics.get<GameModeBase>();
             if (game_mode != null && game_mode.Pawn != null)
             {
-                game_mode.PlayerControllerSet += new GameModeBase.GameModePlayerControllerEvent(onPlayerControllerSet);
-                game_mode.PawnChanged += new GameModeBase.GameModePawnEvent(onPawnChanged);
+                game_mode.PlayerControllerSet += onPlayerControllerSet;
+                game_mode.PawnChanged += onPawnChanged;
                 setPawn(game_mode.Pawn);
             }
             else
