@@ -35,8 +35,7 @@ namespace cynoro
             {
                 var dir = (target_pos - pawn_pos).normalized;
 
-                var pawn = game_mode.PawnController;
-                pawn.move(dir);
+                game_mode.PawnController.move(dir);
             }
             else
             {

@@ -24,9 +24,9 @@ namespace cynoro
         /// </summary>
         public void addItem(NotebookItem notebookItem)
         {
-            var notebookItems = items.Find(i => i.UUID == notebookItem.UUID);
+            var existingItem = items.Find(i => i.UUID == notebookItem.UUID);
 
-            if (notebookItems == null)
+            if (existingItem == null)
             {
                 items.Add(notebookItem);
             }
@@ -38,9 +38,9 @@ namespace cynoro
         /// </summary>
         public void removeItem(NotebookItem notebookItem)
         {
-            var notebookItems = items.Find(i => i.UUID == notebookItem.UUID);
+            var existingItem = items.Find(i => i.UUID == notebookItem.UUID);
             
-            if (notebookItems != null)
+            if (existingItem != null)
             {
                 items.Remove(notebookItem);
             }

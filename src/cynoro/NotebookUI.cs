@@ -27,14 +27,14 @@ namespace cynoro
         {
             foreach (var item in notebook.Items)
             {
-                var gameObject = Instantiate(Prefab);
-                gameObject.transform.position = Vector3.zero;
-                gameObject.transform.rotation = Quaternion.identity;
+                var element = Instantiate(Prefab);
+                element.transform.position = Vector3.zero;
+                element.transform.rotation = Quaternion.identity;
                 // Parented after setting position, so the world position reset applies before
                 // joining the container.
-                gameObject.transform.SetParent(Container);
-                gameObject.store(item);
-                notebook_elements.Add(gameObject);
+                element.transform.SetParent(Container);
+                element.store(item);
+                notebook_elements.Add(element);
             }
         }
 

@@ -42,7 +42,7 @@ namespace cynoro
         void Start()
         {
             // The names must match the action map names in the PlayerInput asset exactly;
-            // FindActionMap is called with throwOnNotFound set.
+            // FindActionMap is called with throwIfNotFound set.
             input_action_maps = new()
             {
                 { InputActionMapType.CHEAT, "CheatControls" },

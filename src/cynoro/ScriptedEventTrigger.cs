@@ -21,8 +21,8 @@ namespace cynoro
 
         private void OnTriggerEnter2D(Collider2D collision)
         {
-            var p = collision.GetComponent<Player>();
-            if (p == null)
+            var player = collision.GetComponent<Player>();
+            if (player == null)
                 return;
 
             // Entering again before the event finishes does not queue the same event a second time.

@@ -48,15 +48,15 @@ namespace cynoro.world {
         /// so only the first call's arguments take effect.
         /// </summary>
         public static WorldActor create(IWorldInformation[] information, TilemapSettings settings) {
-            WorldActor w = Object.FindObjectOfType<WorldActor>();
-            if(w != null) { return w; }
+            WorldActor actor = Object.FindObjectOfType<WorldActor>();
+            if(actor != null) { return actor; }
 
-            w = ObjectFactory.create<WorldActor>("world_actor");
+            actor = ObjectFactory.create<WorldActor>("world_actor");
             // Setting world here makes the later Start skip the Grid lookup.
-            w.world = new World(information, settings);
-            w.TilemapSettings = settings;
+            actor.world = new World(information, settings);
+            actor.TilemapSettings = settings;
 
-            return w;
+            return actor;
         }
     }
 }

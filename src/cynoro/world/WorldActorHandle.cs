@@ -9,9 +9,9 @@ namespace cynoro.world {
         /// retries on a later frame.
         /// </summary>
         protected override World getHandle() {
-            WorldActor a = UnityEngine.Object.FindObjectOfType<WorldActor>();
-            if(a == null) { return null; }
-            return a.getWorld();
+            WorldActor worldActor = UnityEngine.Object.FindObjectOfType<WorldActor>();
+            if(worldActor == null) { return null; }
+            return worldActor.getWorld();
         }
     }
 }
