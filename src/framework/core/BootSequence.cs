@@ -18,7 +18,7 @@ namespace framework.core {
 
 		[Header("Event System")]
 		[SerializeField, Tooltip("Objects on the specified layers will receive events")]
-		private LayerMask EventLayers = unchecked((int)(4294967295L));
+		private LayerMask EventLayers = -1;
 		
 		/// <summary>
 		/// Services are created in this order before the starting level is looked up. A failed

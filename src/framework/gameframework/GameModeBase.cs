@@ -132,7 +132,7 @@ namespace framework.gameframework
             var player_start = getPlayerStart();
 
             //Spawn our player controller
-            pawn_controller = (PawnController) Instantiate( ControllerTemplate, Vector3.zero, Quaternion.identity );
+            pawn_controller = Instantiate( ControllerTemplate, Vector3.zero, Quaternion.identity );
             pawn_controller.gameObject.tag = Tags.PLAYER_TAG;
             // The handlers are attached before possess, so every later possession change updates
             // the cached pawn.
@@ -143,7 +143,7 @@ namespace framework.gameframework
             PlayerControllerSet?.Invoke( pawn_controller );
 
             //And our pawn
-            pawn = (Pawn) Instantiate( PawnTemplate, player_start.transform.position, player_start.transform.rotation );
+            pawn = Instantiate( PawnTemplate, player_start.transform.position, player_start.transform.rotation );
             pawn.gameObject.tag = Tags.PLAYER_TAG;
             pawn_controller.possess( pawn ); //And "possess" our pawn
         }

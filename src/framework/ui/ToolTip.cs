@@ -179,7 +179,7 @@ namespace framework.ui
     /// </remarks>
     [ExecuteInEditMode]
     [RequireComponent(typeof(ToolTip))]
-    public class ToolTipTextUpdater : framework.components.BaseMonoBehaviour
+    public class ToolTipTextUpdater : BaseMonoBehaviour
     {
         /// <summary>
         /// The tool tip wrapper to use to refresh the tool tip view
@@ -235,7 +235,7 @@ namespace framework.ui
     /// <summary>
     /// Responsible for activating a tooltip on hover with a certain Header and Message
     /// </summary>
-    public class ToolTipTrigger : framework.ui.AbstractToolTipTrigger<ToolTip>
+    public class ToolTipTrigger : AbstractToolTipTrigger<ToolTip>
     {
         /// <summary>
         /// The header content of the tooltip

@@ -109,7 +109,7 @@ namespace framework.core.layers
         /// </summary>
         public ObjectNode find(int instanceID) {
 
-            if ((InstanceID == instanceID)) {
+            if (InstanceID == instanceID) {
                 return this;
             }
 

@@ -4,5 +4,5 @@ namespace framework.gameframework.timing {
     /// <summary>
     /// Receives the Guid of the timer that finished.
     /// </summary>
-    public delegate void Finished(System.Guid timerID);
+    public delegate void Finished(Guid timerID);
 }

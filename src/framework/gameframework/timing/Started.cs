@@ -4,5 +4,5 @@ namespace framework.gameframework.timing {
     /// <summary>
     /// Receives the Guid of the timer that started, so one handler can serve many timers.
     /// </summary>
-    public delegate void Started(System.Guid timerID);
+    public delegate void Started(Guid timerID);
 }

@@ -4,5 +4,5 @@ namespace framework.gameframework.timing {
     /// <summary>
     /// Receives the Guid of the timer that stopped.
     /// </summary>
-    public delegate void Stopped(System.Guid timerID);
+    public delegate void Stopped(Guid timerID);
 }

@@ -4,5 +4,5 @@ namespace framework.gameframework.timing {
     /// <summary>
     /// Receives the timer's Guid and its current time on each update.
     /// </summary>
-    public delegate void Updated(System.Guid timerID, float time);
+    public delegate void Updated(Guid timerID, float time);
 }

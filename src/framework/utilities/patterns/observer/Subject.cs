@@ -54,8 +54,7 @@ namespace framework.utilities.patterns.observer {
             // any returned true. The list is iterated directly, so an attach or detach during
             // notify throws InvalidOperationException.
             foreach(T o in getObservers()) {
-                IObserver ob = o as IObserver;
-                status |= ob.notify(this);
+                status |= o.notify(this);
             }
 
             return status;
@@ -76,8 +75,7 @@ namespace framework.utilities.patterns.observer {
 
             bool status = false;
             foreach(T o in getObservers()) {
-                IEventObserver ob = o as IEventObserver;
-                status |= ob.notify(this, evt);
+                status |= o.notify(this, evt);
             }
 
             return status;
