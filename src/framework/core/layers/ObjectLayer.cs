@@ -217,8 +217,7 @@ namespace framework.core.layers
         /// does not affect it.
         /// </summary>
         public IEnumerator GetEnumerator() {
-            var nodes = root_nodes.ToArray();
-            return new Enumerator<INode>(nodes);
+            return new Enumerator<INode>(root_nodes.ToArray());
         }
     }
 }

@@ -32,7 +32,7 @@ namespace framework.core.settings {
 		/// missing.
 		/// </summary>
 		public static SceneSetupSettings Get() {
-			SceneSetupSettings settings = Resources.Load<SceneSetupSettings>(Path.Combine(SCENE_SETUP_SETTINGS_DIRECTORY, SCENE_SETUP_SETTINGS_FILENAME));
+			SceneSetupSettings settings = Resources.Load<SceneSetupSettings>(SCENE_SETUP_SETTINGS_RESOURCE_PATH);
 			if (settings == null) {
 				Debug.LogError("Could not find SceneSetupSettings, application will quit");
 				ApplicationStatus.forceQuit();

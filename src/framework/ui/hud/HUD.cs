@@ -83,8 +83,7 @@ namespace framework.ui.hud {
             if (hudItem == null)
                 return default(T);
 
-            T derivedType = hudItem as T;
-            return derivedType;
+            return hudItem as T;
         }
         
         public T[] getHUDItems<T>() where T : class, IHUDItem {

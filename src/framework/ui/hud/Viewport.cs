@@ -159,8 +159,7 @@ namespace framework.ui.hud {
         public static bool isItemUnderPointer(HUD hud, float x, float y) {
             // This is true when any raycastable graphic of the HUD lies under the point.
             GameObject item = Viewport.itemUnderPointer(hud, x, y);
-            bool isUnderPointer = item != null;
-            return isUnderPointer;
+            return item != null;
         }
 
         /// <summary>
@@ -185,12 +184,11 @@ namespace framework.ui.hud {
         }
 
         public static GameObject itemUnderPointer(HUD hud, float x, float y) {
-            HUD raycastableHUD = hud;
-            if (raycastableHUD == null)
+            if (hud == null)
                 return null;
 
             // The HUD must carry a GraphicRaycaster for this lookup to work.
-            GraphicRaycaster raycaster = raycastableHUD.GetComponent<GraphicRaycaster>();
+            GraphicRaycaster raycaster = hud.GetComponent<GraphicRaycaster>();
             PointerEventData pointerEventData = new PointerEventData(EventSystem.current);
             // x and y are screen coordinates in pixels.
             pointerEventData.position = new Vector2(x, y);
