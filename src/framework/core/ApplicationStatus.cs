@@ -18,8 +18,8 @@ namespace framework.core {
 		public static string DeepLink => deep_link;
 		private static bool before_render = false;
 		public static bool BeforeRender => before_render;
-		private static bool focus_changed = false;
-		public static bool FocusChanged => focus_changed;
+		private static bool has_focus = false;
+		public static bool FocusChanged => has_focus;
 
 		public static void forceQuit() {
 			Application.Quit();
@@ -75,7 +75,7 @@ namespace framework.core {
 		/// Holds the latest focus state, not whether a change happened.
 		/// </summary>
 		private static void onFocusChanged(bool focus) {
-			focus_changed = focus;
+			has_focus = focus;
 		}
 	}
 }

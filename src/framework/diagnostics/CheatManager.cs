@@ -115,36 +115,36 @@ namespace framework.diagnostics
                 return;
             }
 
-            float x = 0f;
+            float y = 0f;
             
             if(show_help)
             {
 
 
-                GUI.Box(new Rect(0, x, Screen.width, 100), "");
+                GUI.Box(new Rect(0, y, Screen.width, 100), "");
 
                 Rect viewport = new Rect(0, 0, Screen.width - 30, 20f * commands.Count);
                 
-                scroll = GUI.BeginScrollView(new Rect(0, x+5f, Screen.width, 90), scroll, viewport);
+                scroll = GUI.BeginScrollView(new Rect(0, y+5f, Screen.width, 90), scroll, viewport);
 
                 for (int i = 0; i < commands.Count; i++)
                 {
                     var command = commands[i];
                     string label = command.Format + " - " + command.Description;
                     
-                    Rect labels = new Rect(5, 20 * i, viewport.width - 100, 20);
-                    GUI.Label(labels, label);
+                    Rect labelRect = new Rect(5, 20 * i, viewport.width - 100, 20);
+                    GUI.Label(labelRect, label);
                 }
                 
                 GUI.EndScrollView();
 
-                x += 100;
+                y += 100;
             }
             
-            GUI.Box(new Rect(0, x, Screen.width, 30), "");
+            GUI.Box(new Rect(0, y, Screen.width, 30), "");
             // This changes the global GUI background colour for everything drawn after it.
             GUI.backgroundColor = new Color(0,0,0,0);
-            input = GUI.TextField(new Rect(10f, x+5f, Screen.width - 20f, 20f), input);
+            input = GUI.TextField(new Rect(10f, y+5f, Screen.width - 20f, 20f), input);
         }
 
         /// <summary>

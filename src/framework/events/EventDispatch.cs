@@ -79,9 +79,9 @@ namespace framework.events
 
         private bool checkIfEventHandlersExist()
         {
-            foreach (var handler in handlers.Values)
+            foreach (var categoryHandlers in handlers.Values)
             {
-                if (handler.Count > 0)
+                if (categoryHandlers.Count > 0)
                 {
                     return true;
                 }

@@ -10,8 +10,8 @@ namespace framework.utilities {
         private T[] array;
         int position = -1;
 
-        public Enumerator(T[] a) {
-            array = a;
+        public Enumerator(T[] items) {
+            array = items;
         }
 
         public bool MoveNext() {

@@ -12,11 +12,11 @@ namespace framework.utilities.dispatchers
         /// </summary>
         public static void subscribeToDestroyDispatcher(this GameObject obj, Action<GameObject> callback)
         {
-            var DestroyDispatcher = obj.GetComponent<DestroyDispatcher>();
-            if (DestroyDispatcher == null)
-                DestroyDispatcher = obj.AddComponent<DestroyDispatcher>();
+            var dispatcher = obj.GetComponent<DestroyDispatcher>();
+            if (dispatcher == null)
+                dispatcher = obj.AddComponent<DestroyDispatcher>();
 
-            DestroyDispatcher.OnObjectDestroyed += callback;
+            dispatcher.OnObjectDestroyed += callback;
         }
 
         /// <summary>
@@ -25,8 +25,8 @@ namespace framework.utilities.dispatchers
         /// </summary>
         public static void unsubscribeFromDestroyDispatcher(this GameObject obj, Action<GameObject> callback)
         {
-            var DestroyDispatcher = obj.GetComponent<DestroyDispatcher>();
-            DestroyDispatcher.OnObjectDestroyed -= callback;
+            var dispatcher = obj.GetComponent<DestroyDispatcher>();
+            dispatcher.OnObjectDestroyed -= callback;
         }
     }
 }
